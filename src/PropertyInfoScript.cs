@@ -1,0 +1,132 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Stats panel for the selected car, with a pair of bars per stat: current value and value after
+/// the upgrade.
+/// </summary>
+public class PropertyInfoScript : MonoBehaviour {
+
+    /// <summary>
+    /// Last enabled instance wins; other scripts reach the panel through this field.
+    /// </summary>
+    public static PropertyInfoScript instance;
+
+    public Text speedText;
+    public Text gripText;
+    public Text sText;
+    public Text ftText;
+    private int carId;
+  
+
+
+    public Image imgCurentProgressSpeed;
+    public Image imgUpgradeProgressSpeed;
+
+    public Image imgCurentProgressTime;
+    public Image imgUpgradeProgressTime;
+
+    public Image imgCurentProgressDistance;
+    public Image imgUpgradeProgressDistance;
+
+    public Image imgCurentProgressGrip;
+    public Image imgUpgradeProgressGrip;
+
+
+    void Awake() {
+        instance = this;
+    }
+
+    // Use this for initialization
+    void Start() {
+        // The car id is read once here, so UpdateProgressBars keeps using this car even after
+        // UpdateData shows another one.
+        carId = DataStorage.GetUserSelectedCar();
+        SetText(carId);
+         UpdateProgressBars();
+    }
+   
+
+
+    // Update is called once per frame
+    void Update() {
+
+    }
+
+    private void SetText(int carId) {
+        speedText.text = "" + DataStorage.GetCarMaxSpeed(carId) + "mph";
+        // Grip and time are rounded to two decimals for display, for example 1.2345 becomes 1.23.
+        gripText.text = "" + Math.Round(DataStorage.GetCarMaxwheelGrip(carId), 2) + "g";
+        sText.text = "" + Math.Round(DataStorage.GetCarMaxTime(carId), 2) + "s";
+        ftText.text = "" + DataStorage.GetCarMaxDistance(carId) + "ft";
+    }
+
+    public void UpdateData() {
+        SetText(DataStorage.GetUserSelectedCar());
+    }
+
+    public void SetUpgradeSpeedDetail(float currentSpeed, float upgradeSpeed) {
+        // Speed fills against a ceiling of 400, so 200 mph fills half the bar; values above 400
+        // clamp to full.
+        imgCurentProgressSpeed.fillAmount = currentSpeed / 400f;
+        imgUpgradeProgressSpeed.fillAmount = upgradeSpeed / 400f;
+    }
+
+    public void SetUpgradeTime(float currentTime, float upgradeTime) {
+         // Lower time is better, so the bar fills as time drops below 10: 4 s gives (10 - 4) / 10
+         // = 0.6.
+         imgCurentProgressTime.fillAmount = (10f - currentTime) / 10f;
+        imgUpgradeProgressTime.fillAmount = (10f - upgradeTime) / 10f;
+    }
+
+    public void SetUpgradeDistanceDetail(float currentDistance, float upgradeDistance) {
+
+        // Lower distance is better, filled against 170: 85 ft gives half a bar.
+        imgCurentProgressDistance.fillAmount = (170f - currentDistance) / 170f;
+        imgUpgradeProgressDistance.fillAmount = (170f - upgradeDistance) / 170f;
+
+    }
+
+    public void SetUpgradeGrip(float currentGrip, float upgradeGrip) {
+
+        // Grip is filled inversely against 4, so 1 g gives 0.75.
+        imgCurentProgressGrip.fillAmount = (4f - currentGrip) / 4f;
+
+        imgUpgradeProgressGrip.fillAmount = (4f - upgradeGrip) / 4f;
+    }
+
+    public void  UpdateProgressBars() {
+        float currentSpeed = DataStorage.GetCarMaxSpeed(carId);
+
+        int part = UpgradeData.GetUpgradeLevel(carId, UpgradeData.partId);
+
+        // Part id 2 is passed for every stat here, while the level read just above uses
+        // UpgradeData.partId and is not used.
+        float upgradeSpeed = currentSpeed + UpgradeData.GetSpeedUpgrade(carId, 2);
+
+
+        float currentTime = DataStorage.GetCarMaxTime(carId);
+
+        int upgradeLevel = UpgradeData.GetUpgradeLevel(carId, 2);
+
+        float time = UpgradeData.GetPickupTimeUpgradeOnWheelUpgrade(carId, upgradeLevel);
+
+        // Upgrades reduce time, distance and grip values, so the upgrade bars show their preview
+        // by subtraction.
+        float upgradeTimeOnWheel = currentTime - time;
+
+        float currentGrip = DataStorage.GetCarMaxwheelGrip(carId);
+        float upgradeGrip = currentGrip - UpgradeData.GetGripForBrackUpgrade(carId, 2);
+
+        float currentDistance = DataStorage.GetCarMaxDistance(carId);
+        float distance = UpgradeData.GetDistanceForBrackUpgrade(carId, 2);
+        float upgradeDistanceOnWheel = currentDistance - distance;
+
+       
+        SetUpgradeSpeedDetail(currentSpeed, upgradeSpeed);
+        SetUpgradeTime (currentTime, upgradeTimeOnWheel);
+        SetUpgradeDistanceDetail (currentDistance, upgradeDistanceOnWheel);
+        SetUpgradeGrip (currentGrip, upgradeGrip);
+    }
+}
