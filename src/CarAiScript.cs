@@ -100,7 +100,7 @@ public class CarAiScript : MonoBehaviour
     {
         // The stored target time is loaded in Awake, before Start, so the time-trial minutes,
         // seconds and fraction start from the saved best.
-        if (Globals.roundId == (int)ROUNDS.TIMETRIAL)
+        if (Globals.roundId == (int)ROUNDS.TIME_TRIAL)
         {
             GetLowestTimeForRace();
         }
@@ -133,7 +133,7 @@ public class CarAiScript : MonoBehaviour
         // The race timer continues the total playtime kept in DataStorage, and it is written back
         // each frame in TimeCalculations.
         raceTimer = DataStorage.GetTotalSeconds();
-        if (Globals.roundId == (int)ROUNDS.CUP)
+        if (Globals.roundId == (int)ROUNDS.CUP_ROUND)
         {
             if (!GameManager.instance.isInstrution)
             {
@@ -294,7 +294,7 @@ public class CarAiScript : MonoBehaviour
         // count of ranked cars.
         if (totalWaypointPassed > 2)
         {
-            if (Globals.roundId == (int)ROUNDS.ELIMINATION)
+            if (Globals.roundId == (int)ROUNDS.KNOCK_OUT)
             {
                 // rankOfPlayer is zero-based, so 0 is shown as 1. Elimination rounds show rank out
                 // of the number of ranked cars.
@@ -307,7 +307,7 @@ public class CarAiScript : MonoBehaviour
         }
         else
         {
-            if (Globals.roundId == (int)ROUNDS.ELIMINATION)
+            if (Globals.roundId == (int)ROUNDS.KNOCK_OUT)
             {
                 rankText.GetComponent<TextMesh>().text = AICarManager.instance.rankManager.Count.ToString() + "/" + AICarManager.instance.rankManager.Count.ToString();
             }
@@ -844,7 +844,7 @@ public class CarAiScript : MonoBehaviour
                                 SetRaceOverInCupRound();
 
                             }
-                            if (Globals.roundId == (int)ROUNDS.TIMETRIAL)
+                            if (Globals.roundId == (int)ROUNDS.TIME_TRIAL)
                             {
                                 ChackTimeTrialResults();
 
@@ -888,7 +888,7 @@ public class CarAiScript : MonoBehaviour
                         }
                         // AI cars reach this point too. CheckForAI does anything only for objects
                         // tagged "AI".
-                        if (Globals.roundId != (int)ROUNDS.TIMETRIAL)
+                        if (Globals.roundId != (int)ROUNDS.TIME_TRIAL)
                         {
                             if (Globals.cupRound)
                             {

@@ -108,7 +108,7 @@ public class RaceOverPanelScript : MonoBehaviour {
 
         int currentRank = Globals.currentUserRank;
 
-        if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
             // Knockout times are fixed per rank; rank must be 1 to 6 or the index is out of range.
             timerData_Text.GetComponent<Text>().text = timerDataPlayer[currentRank-1];
             timerRaceOver.text = timerDataPlayer[currentRank-1];
@@ -125,7 +125,7 @@ public class RaceOverPanelScript : MonoBehaviour {
         {
             city_Text.text = "Mumbai";
         }
-        if (DataStorage.GetCurrentTrack() == (int)CITIES.LOS_ANGELES)
+        if (DataStorage.GetCurrentTrack() == (int)CITIES.LA)
         {
            city_Text.text = "Los Angeles";
         }
@@ -139,9 +139,9 @@ public class RaceOverPanelScript : MonoBehaviour {
 
         // Base payout per round type, moved by up to 99 below for ranks after 3rd, or up to 99
         // above otherwise.
-        if (Globals.roundId == (int)ROUNDS.CUP) {
+        if (Globals.roundId == (int)ROUNDS.CUP_ROUND) {
             approxMoney = 600;
-        } else if (Globals.roundId == (int)ROUNDS.ELIMINATION){
+        } else if (Globals.roundId == (int)ROUNDS.KNOCK_OUT){
             approxMoney = 1000;
         } else {
             approxMoney = 400;                     
@@ -189,9 +189,9 @@ public class RaceOverPanelScript : MonoBehaviour {
 
     public void SetRoundText() {
 
-        if (Globals.roundId == (int)ROUNDS.CUP) {
+        if (Globals.roundId == (int)ROUNDS.CUP_ROUND) {
             round_Text.text = "Cup Round";
-        } else if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        } else if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
             round_Text.text = "Knock Out Round";
         } else if (Globals.roundId == (int)ROUNDS.TIME_TRIAL) {
             round_Text.text = "Time Trial Round";
@@ -206,9 +206,9 @@ public class RaceOverPanelScript : MonoBehaviour {
 
         // A new random amount is drawn here for the score label, separate from the money already
         // paid.
-        if (Globals.roundId == (int)ROUNDS.CUP) {
+        if (Globals.roundId == (int)ROUNDS.CUP_ROUND) {
             approxMoney = 600;
-        } else if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        } else if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
             approxMoney = 1000;
         } else {
             approxMoney = 400;

@@ -50,7 +50,7 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
         scoreData_Text.GetComponent<Text>().text = "" + Utility.GetFormatedNumer(Globals.approxFame);
         rsData_Text.GetComponent<Text>().text = "" + Utility.GetFormatedNumer(Globals.approxMoney);
 
-        if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
             int currentRank = Globals.currentUserRank;
             // Depends on RaceOverPanelScript.instance, which is set in that panel's Start, so that
             // panel must already have started.
@@ -62,7 +62,7 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
         if (DataStorage.GetCurrentTrack() == (int)CITIES.MUMBAI) {
             city_Text.text = "Mumbai";
         }
-        if (DataStorage.GetCurrentTrack() == (int)CITIES.LOS_ANGELES) {
+        if (DataStorage.GetCurrentTrack() == (int)CITIES.LA) {
             city_Text.text = "Los Angeles";
         }
         if (DataStorage.GetCurrentTrack() == (int)CITIES.DUBAI) {
@@ -141,7 +141,7 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
         playerNameGame[ranks - 1].text = DataStorage.GetPlayerName();
         countryImagesGame[ranks - 1].sprite = countryFlags[DataStorage.GetPlayerFlagId()];
 
-        if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
 
             // Knocked out drivers fill rows from the bottom up, taking names in list order.
             int temp1 = 5;
@@ -195,7 +195,7 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
 
     public void SetPlayerTimerData() {
         ranks = Globals.currentUserRank;
-        if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
             int minutes = 6;
             for (int k = 0; k < 6; k++) {
                 timerGameDataList[k].gameObject.GetComponent<Text>().text =  SystemTimeUtility.ConvertSecToTime(minutes * 20);
@@ -285,9 +285,9 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
     void SetRoundAIPlayers() {
       
         int currentSelectiveRound = Globals.roundId;
-        if ( currentSelectiveRound == (int)ROUNDS.CUP) {
+        if ( currentSelectiveRound == (int)ROUNDS.CUP_ROUND) {
             aiPlayerNamesCount = 6;
-        } else if (currentSelectiveRound == (int)ROUNDS.ELIMINATION) {
+        } else if (currentSelectiveRound == (int)ROUNDS.KNOCK_OUT) {
             aiPlayerNamesCount = 6;
         } else if (currentSelectiveRound == (int)ROUNDS.TIME_TRIAL){
             aiPlayerNamesCount = 2;
@@ -329,9 +329,9 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
     }
 
     public void SetRoundText() {
-        if (Globals.roundId == (int)ROUNDS.CUP) {
+        if (Globals.roundId == (int)ROUNDS.CUP_ROUND) {
             round_Text.text = "Cup Round";
-        } else if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        } else if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
             round_Text.text = "Knock Out Round";
         } else if (Globals.roundId == (int)ROUNDS.TIME_TRIAL) {
             round_Text.text = "Time Trial Round";
@@ -349,11 +349,11 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
         // Time trial and pink slip retries set the race as started right away; the other rounds
         // leave it unset.
         Globals.isRaceStart = false;
-        if (Globals.roundId == (int)ROUNDS.CUP) {
+        if (Globals.roundId == (int)ROUNDS.CUP_ROUND) {
             Globals.cupRound = true;
             // LoadLevelAsync is an old API, but it still returns the AsyncOperation polled below.
             fasync = Application.LoadLevelAsync("CupRound");
-        } else if (Globals.roundId == (int)ROUNDS.ELIMINATION) {
+        } else if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
             Globals.eliminationRound = true;
             fasync = Application.LoadLevelAsync("KnockoutRound");
         } else if (Globals.roundId == (int)ROUNDS.TIME_TRIAL) {

@@ -80,8 +80,7 @@ public static class UpgradeData {
 	}
 
 	/// <summary>
-	/// timeForUpgradeEngine has only four rows, so engine times for carId 4 throw, while the other
-	/// engine tables have five rows.
+	/// Times are in minutes, indexed [carId][level] like the other tables (five cars).
 	/// </summary>
 	public static int GetTimeForUpgrade(int carId,int level,int partId)
 	{
@@ -277,7 +276,8 @@ public static class UpgradeData {
 		new int[]{2,5,10,15},
 		new int[]{5,7,12,17},
 		new int[]{7,10,14,20},
-		new int[]{10,15,20,25}
+		new int[]{10,15,20,25},
+		new int[]{12,17,22,27}
 	};
 
 
