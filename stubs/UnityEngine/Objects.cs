@@ -276,7 +276,7 @@ namespace UnityEngine
     /// <summary>Scripts: messages are found by name, as Unity does, private ones too.</summary>
     public class MonoBehaviour : Behaviour
     {
-        internal bool awoken, started;
+        internal bool awoken, started, live;
 
         public static void print(object message) { Debug.Log(message); }
 

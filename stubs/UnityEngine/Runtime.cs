@@ -111,7 +111,15 @@ namespace UnityEngine
         static void Wake(MonoBehaviour mb)
         {
             if (!mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
-            if (mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Send(mb, "OnEnable");
+            if (mb.enabled && mb.gameObject.activeInHierarchy && !mb.destroyed) Enable(mb, true);
+        }
+
+        /// <summary>OnEnable and OnDisable alternate: each is sent only on a change.</summary>
+        static void Enable(MonoBehaviour mb, bool on)
+        {
+            if (mb.live == on) return;
+            mb.live = on;
+            Send(mb, on ? "OnEnable" : "OnDisable");
         }
 
         static void Activate(GameObject go)
@@ -126,7 +134,7 @@ namespace UnityEngine
         {
             foreach (var mb in go.components.OfType<MonoBehaviour>().ToList())
             {
-                if (mb.awoken && mb.enabled) Send(mb, "OnDisable");
+                Enable(mb, false);
                 StopCoroutines(mb, c => true);
             }
             foreach (Transform child in go.transform)
@@ -144,7 +152,7 @@ namespace UnityEngine
         internal static void EnabledChanged(Behaviour b)
         {
             if (b is MonoBehaviour mb && mb.awoken && Live(mb.gameObject) && mb.gameObject.activeInHierarchy)
-                Send(mb, mb.enabled ? "OnEnable" : "OnDisable");
+                Enable(mb, mb.enabled);
         }
 
         static MethodInfo FindMethod(Type type, string name)
@@ -295,7 +303,7 @@ namespace UnityEngine
             {
                 if (c is MonoBehaviour mb)
                 {
-                    if (mb.awoken && mb.isActiveAndEnabled) Send(mb, "OnDisable");
+                    Enable(mb, false);
                     if (mb.awoken) Send(mb, "OnDestroy");
                     Forget(mb);
                 }
