@@ -167,7 +167,7 @@ public static class Game
             case Button b: return b.enabled && b.interactable ? "[button]" : "[button off]";
             case TextMesh m when !(m.GetComponent<MeshRenderer>() is MeshRenderer r) || r.enabled: return Quote(m.text) + Tint(m.color);
             case SpriteRenderer s when s.enabled: return "sprite" + Tint(s.color);
-            case MeshRenderer r when r.enabled && r.GetComponent<TextMesh>() == null: return "mesh " + r.material.name + Tint(r.material.color);
+            case MeshRenderer r when r.enabled && r.GetComponent<TextMesh>() == null: return "mesh" + (r.material.name.Length > 0 ? " " + r.material.name : "") + Tint(r.material.color);
             default: return null;
         }
     }

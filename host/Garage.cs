@@ -117,12 +117,12 @@ public static partial class Scenes
         service.allCarList = List(Cars("Car", null, false));
         service.fadePanel = Loading(canvas, out service.filledProcess);
         service.txtServiceStatus = Label("Status", canvas, "SERVICE");
-        service.statusMessage = Label("StatusMessage", canvas, "Your car is in good condition");
+        service.statusMessage = Label("StatusMessage", canvas, "Servicing keeps your car at its best");
         service.serviceDetail = Obj("ServiceDetail", canvas);
         service.txtServiceTime = Label("ServiceTime", service.serviceDetail);
-        service.requiredTimeLable = Obj("RequiredTime", canvas);
-        service.txtServiceCoin = Label("ServicePrice", service.requiredTimeLable);
-        service.rsText = Label("Currency", service.requiredTimeLable, "S$").gameObject;
+        service.requiredTimeLable = Label("RequiredTime", canvas, "Service costs").gameObject;
+        service.rsText = Label("Currency", canvas, "S$").gameObject;
+        service.txtServiceCoin = Label("ServicePrice", canvas);
         service.serviceButton = Button(Make<Image>("ServiceButton", canvas).gameObject, service.OnClickService);
         service.skipButton = Obj("SkipService", canvas, false);
         Button(service.skipButton, service.OnSkipService);

@@ -597,6 +597,7 @@ public class CarCustomization : MonoBehaviour
             DataStorage.SetGold(currGold - goldToDeduct);
             HeaderController.instance.UpdateGolds();
             CustomizationData.SetColorAsPurchased(true, carId, selectedRimId);
+            CarData.SetCarPaintId(carId, selectedRimId);
             Statistics.UpdateGameGoldSpend(goldToDeduct);
 
             colorHandlers[selectedRimId].ShowGLow();
@@ -667,6 +668,7 @@ public class CarCustomization : MonoBehaviour
         {
             if (CustomizationData.IsColorPurchased(carId, selectedRimId))
             {
+                CarData.SetCarPaintId(carId, selectedRimId);
             }
             else
             {

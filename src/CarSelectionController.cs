@@ -143,6 +143,8 @@ public class CarSelectionController : MonoBehaviour {
 
 	public void UpdateCarOnServiceComplete ()
 	{
+		DataStorage.SetCarInService(false, DataStorage.GetUserSelectedCar());
+		DataStorage.SetCarServicePer(DataStorage.GetUserSelectedCar(), 100.0f);
 	}
 	
 	void StartService()
@@ -172,6 +174,7 @@ public class CarSelectionController : MonoBehaviour {
 	void CompleteService()
 	{
 		Debug.Log("click");
+		UpdateCarOnServiceComplete();
 		ActivateServicePanel(false);
 	}
 

@@ -93,6 +93,7 @@ public class UpgradeManager : MonoBehaviour {
 		PlayButtonClickSound ();
 
 		UpgradeData.partId = id;
+		UpgradeData.TotalUpgradeLevel = UpgradeData.GetNumOfLevel(id);
 
 		mainPanel.SetActive (false);
 		subPanel.SetActive (true);

@@ -55,10 +55,15 @@ public abstract class GameTest
     /// <summary>The text the screen shows on the active object of that name, or on "Parent/Child".</summary>
     protected static string TextOf(string path)
     {
+        return Find(path)?.GetComponent<UnityEngine.UI.Text>()?.text;
+    }
+
+    protected static GameObject Find(string path)
+    {
         string[] names = path.Split('/');
         var go = GameObject.Find(names[0]);
         foreach (var name in names.Skip(1)) go = go == null ? null : Child(go, name);
-        return go?.GetComponent<UnityEngine.UI.Text>()?.text;
+        return go;
     }
 
     static GameObject Child(GameObject parent, string name)
@@ -68,5 +73,19 @@ public abstract class GameTest
         return null;
     }
 
-    protected static bool Shown(string name) { return GameObject.Find(name) != null; }
+    protected static bool Shown(string path) { return Find(path) != null; }
+
+    /// <summary>A saved game whose first car is bought and delivered.</summary>
+    protected static void OwnFirstCar()
+    {
+        DataStorage.SetCarPurchased(true, 0);
+        DataStorage.SetCarDeliverd(true, 0);
+    }
+
+    /// <summary>From the menu to car selection, through the first cup level.</summary>
+    protected void OpenCarSelection()
+    {
+        StartReturningPlayer();
+        Run("press Play", "wait 1", "press Mumbai", "wait 1", "press UnlockPopupContinue", "press Level1", "wait 1");
+    }
 }
