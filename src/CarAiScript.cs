@@ -796,7 +796,7 @@ public class CarAiScript : MonoBehaviour
                             // gets 2 times the index added.
                             for (int i = (rankOfPlayer + 1); i < AICarManager.instance.rankManager.Count; i++)
                             {
-                                string tempo = string.Format("{0:00}:{1:00}:{2:00}", 0, minutes, seconds);
+                                string tempo = string.Format("{0:00}:{1:00}:{2:00}", 0, minutes, (int)seconds);
                                 float secf = fraction + (i * 2);
                                 DateTime ti = SystemTimeUtility.GetDateFromString(tempo);
                                 ti = ti.AddSeconds(i * 2);

@@ -204,7 +204,7 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
         } else {
             // Player time written as hh:mm:ss so it can be parsed into a DateTime and moved
             // forward for slower drivers.
-            string time = string.Format("{0:00}:{1:00}:{2:00}", 0,Globals.minutesGameplay, Globals.secondsGameplay);
+            string time = string.Format("{0:00}:{1:00}:{2:00}", 0,Globals.minutesGameplay, (int)Globals.secondsGameplay);
             System.DateTime date = SystemTimeUtility.GetDateFromString(time);
             
 

@@ -11,7 +11,7 @@ public class RCCCarControllerV2 : MonoBehaviour
     /// <summary>Metres per second lost each second at full brake, and coasting.</summary>
     const float Braking = 14f, Rolling = 1f;
     /// <summary>Radians of turn per metre driven at full steer (one unit of steering input).</summary>
-    const float TurnPerMetre = 0.025f;
+    const float TurnPerMetre = 0.05f;
     /// <summary>Top speed backwards, in km/h.</summary>
     const float ReverseSpeed = 25f;
 
