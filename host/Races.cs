@@ -20,6 +20,17 @@ public static partial class Scenes
         return new Vector3(-radius * Mathf.Cos(angle), 0f, radius * Mathf.Sin(angle));
     }
 
+    /// <summary>A place on the track at the given distance along it from the start line (behind it
+    /// when negative), facing the way the cars drive.</summary>
+    static GameObject Place(string name, GameObject parent, float along, float radius)
+    {
+        var place = Obj(name, parent, OnTrack(along / TrackRadius, radius));
+        place.transform.rotation = Facing(along);
+        return place;
+    }
+
+    static Quaternion Facing(float along) { return Quaternion.Euler(0f, along / TrackRadius * Mathf.Rad2Deg, 0f); }
+
     static GameObject Path(string name, GameObject parent, float radius)
     {
         var path = Make<WaypointScript>(name, parent).gameObject;
@@ -110,14 +121,14 @@ public static partial class Scenes
         var grid = Obj("Grid");
         for (int i = 0; i < 5; i++)
         {
-            var slot = Obj("GridSlot" + i, grid, new Vector3(-TrackRadius + (i % 2 == 0 ? Lane : -Lane), 0, -8f - 8f * (i / 2)));
-            cars.aiCarPositionsList.Add(slot.transform);
+            cars.aiCarPositionsList.Add(Place("GridSlot" + i, grid, -8f - 8f * (i / 2), TrackRadius + (i % 2 == 0 ? Lane : -Lane)).transform);
         }
         var playerCars = Obj("PlayerCars");
         for (int i = 0; i < 5; i++)
         {
             var car = Car("PlayerCar" + i, "Player", playerCars, !countdown, ui.brakePedal_Image);
-            car.transform.position = new Vector3(-TrackRadius, 0, -32f);
+            car.transform.position = OnTrack(-32f / TrackRadius, TrackRadius);
+            car.transform.rotation = Facing(-32f);
             car.gameObject.SetActive(false);
             cars.playerCarPrefabsList.Add(car.gameObject);
         }
