@@ -8,18 +8,20 @@ public class IosLeaderboard : MonoBehaviour {
     string leaderBoardID4 = "PROVIDE_YOUR_LEADERBOARD_ID_HERE";
 
     /// <summary>
-    /// The static hooks below have empty bodies, so the instance handlers that forward to them have
-    /// no effect yet.
+    /// The static hooks below go through Unity's Social API, which is Game Center on iOS.
     /// </summary>
     public static void AuthenticateToGameCenter()
     {
+        Social.localUser.Authenticate(success => Debug.Log("Game Center sign-in " + (success ? "succeeded" : "failed")));
     }
     public static void ReportScore(long score, string leaderboardID)
     {
+        Social.ReportScore(score, leaderboardID, success => Debug.Log("Score " + score + (success ? " reported" : " not reported")));
     }
 
     public static void ShowLeaderboard()
     {
+        Social.ShowLeaderboardUI();
     }
 
     /// <summary>
