@@ -161,7 +161,7 @@ public class GarageTests : GameTest
         Assert.Equal(4, CarData.GetCarRimId(0));
 
         Run("key Escape", "wait 1", "press Customize", "wait 10");
-        Assert.Equal(CarData.GetCarButtonColour(2, 0).ToString(), GameObject.Find("Car0").GetComponentInChildren<MeshRenderer>().material.color.ToString());
+        Assert.Equal(CarData.GetCarButtonColour(2, 0).ToString(), Find("Car0/Body").GetComponent<MeshRenderer>().material.color.ToString());
     }
 
     [Fact]

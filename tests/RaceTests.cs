@@ -19,7 +19,7 @@ public class RaceTests : GameTest
         Run("press Play", "wait 1", "press Mumbai", "wait 1", "press " + roundButton, "press " + levelButton, "wait 1", "tilt 0.1", "press Go", "wait 1");
     }
 
-    static CarAiScript Player { get { return GameObject.FindWithTag("Player").GetComponent<CarAiScript>(); } }
+    static CarAiScript Player { get { return Runtime.SceneObjects().First(g => g.tag == "Player" && g.activeInHierarchy).GetComponent<CarAiScript>(); } }
 
     static CarAiScript[] AiCars { get { return Runtime.SceneObjects().Where(g => g.tag == "AI" && g.activeInHierarchy).Select(g => g.GetComponent<CarAiScript>()).ToArray(); } }
 

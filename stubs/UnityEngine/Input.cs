@@ -60,7 +60,6 @@ namespace UnityEngine
             {
                 if (pressed && held.Add(key)) down.Add(key);
                 if (!pressed && held.Remove(key)) up.Add(key);
-                if (!pressed && down.Contains(key)) up.Add(key);
             });
         }
 

@@ -26,7 +26,6 @@ namespace UnityEngine
             set { if (this is Component c && c.gameObject is not null) c.gameObject.name = value; else objectName = value; }
         }
 
-        public int GetInstanceID() { return id; }
         internal void NewId() { id = ++nextId; }
 
         /// <summary>A destroyed object tests as false and equals null, as in Unity.</summary>
@@ -46,9 +45,7 @@ namespace UnityEngine
         public static void Destroy(Object obj) { Runtime.Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { Runtime.Destroy(obj, t); }
         public static void DontDestroyOnLoad(Object target) { Runtime.KeepOnLoad(target); }
-        public static T Instantiate<T>(T original) where T : Object { return (T)Runtime.Instantiate(original, null, null); }
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Runtime.Instantiate(original, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Runtime.Instantiate(original, position, rotation); }
     }
 
     public sealed class GameObject : Object
@@ -104,11 +101,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
-        public T GetComponentInChildren<T>()
-        {
-            return GetComponentsInChildren<T>().FirstOrDefault();
-        }
-
         /// <summary>Active objects only, this one first, then the children depth first.</summary>
         public T[] GetComponentsInChildren<T>()
         {
@@ -134,7 +126,6 @@ namespace UnityEngine
         /// <summary>The first active object of the loaded scene with that name.</summary>
         public static GameObject Find(string name) { return Runtime.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy); }
 
-        public static GameObject FindWithTag(string tag) { return Runtime.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
     }
 
     public class Component : Object
@@ -145,7 +136,6 @@ namespace UnityEngine
         public bool CompareTag(string t) { return gameObject.CompareTag(t); }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
         public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
         public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(); }
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { gameObject.SendMessage(methodName, value, options); }
 

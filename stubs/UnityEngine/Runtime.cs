@@ -333,7 +333,7 @@ namespace UnityEngine
             mb.destroyed = true;
         }
 
-        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+        internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             var source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -346,7 +346,8 @@ namespace UnityEngine
             }
             finally { suspend--; }
             clone.name = source.name + "(Clone)";
-            if (position.HasValue) { clone.transform.position = position.Value; clone.transform.rotation = rotation.Value; }
+            clone.transform.position = position;
+            clone.transform.rotation = rotation;
             if (clone.activeInHierarchy) Activate(clone);
             return map[original];
         }
