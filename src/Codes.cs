@@ -486,7 +486,8 @@ public class UiManager : MonoBehaviour {
         PlayButtonClickSound();
         Globals.levelId = levelId;
         // roundId matches the ROUNDS order: 0 cup, 1 elimination, 2 time trial, 3 pink slip. In
-        // cup mode, levels 1 and 3 are lap races. Other modes leave lapRound as it was.
+        // cup mode, levels 1 and 3 are lap races. Other modes keep lapRound false, as AllGlobalsReset
+        // left it when their round was picked.
         if (Globals.roundId == 0)//Cup mode
         {
             if (levelId == 1 || levelId == 3)
@@ -529,6 +530,7 @@ public class UiManager : MonoBehaviour {
         Globals.TimeTrial = false;
         Globals.eliminationRound = false;
         Globals.pinkSlipRound = false;
+        Globals.lapRound = false;
     }
 
     /// <summary>

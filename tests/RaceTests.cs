@@ -127,8 +127,9 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void APinkSlipIsWonOrLostAtTheFinish()
+    public void APinkSlipIsWonOrLostAtTheFinishEvenAfterALapLevel()
     {
+        Globals.lapRound = true;
         StartRace("PinkSlipRoundButton");
         Run("wait 40");
         Assert.Equal("RaceOverScene", Runtime.LoadedSceneName);
