@@ -9,11 +9,9 @@ public static partial class Scenes
     /// <summary>Five cars in a diagonal row, as CarSelectionCamera steps along it.</summary>
     static GameObject[] Cars(string prefix, GameObject parent = null, bool active = true)
     {
-        return Enumerable.Range(0, 5).Select(i => Obj(prefix + i, parent, new Vector3(-1.6f * i, 0, -3.1f * i))).Select(car =>
-        {
-            car.SetActive(active);
-            return car;
-        }).ToArray();
+        var cars = Enumerable.Range(0, 5).Select(i => Obj(prefix + i, parent, new Vector3(-1.6f * i, 0, -3.1f * i))).ToArray();
+        foreach (var car in cars) car.SetActive(active);
+        return cars;
     }
 
     static GameObject NotEnough(GameObject canvas, out Text title, out Text description)
