@@ -14,12 +14,22 @@ public static partial class Scenes
         return cars;
     }
 
-    static GameObject NotEnough(GameObject canvas, out Text title, out Text description)
+    /// <summary>The not-enough-money or gold popup, with its go-to-store and close buttons.</summary>
+    static GameObject NotEnough(GameObject canvas, out Text title, out Text description, string toStore, System.Action onStore, string close, System.Action onClose)
     {
         var popup = Obj("NotEnoughPopup", canvas, false);
         title = Label("Title", popup);
         description = Label("Description", popup);
+        Button(Obj(toStore, popup), onStore);
+        Button(Obj(close, popup), onClose);
         return popup;
+    }
+
+    static GameObject Store(GameObject canvas, System.Action onBack)
+    {
+        var store = Obj("StorePanel", canvas, false);
+        Button(Obj("StoreBack", store), onBack);
+        return store;
     }
 
     static void CarSelection()
@@ -84,11 +94,9 @@ public static partial class Scenes
         purchase.deliverdCarButtons = Obj("DeliveredButtons", purchase.gameObject, false);
         Button(Obj("Ok", purchase.deliverdCarButtons), purchase.OnBackButton);
 
-        delivery.notEnoughPopup = NotEnough(canvas, out delivery.titleText, out delivery.descriptionText);
-        Button(Obj("NotEnoughContinue", delivery.notEnoughPopup), delivery.OnContinueClicked);
-        Button(Obj("NotEnoughCancel", delivery.notEnoughPopup), delivery.OnCancelClicked);
-        view.storePanel = delivery.storePanel = Obj("StorePanel", canvas, false);
-        Button(Obj("StoreBack", view.storePanel), view.OnStoreBack);
+        delivery.notEnoughPopup = NotEnough(canvas, out delivery.titleText, out delivery.descriptionText,
+            "NotEnoughContinue", delivery.OnContinueClicked, "NotEnoughCancel", delivery.OnCancelClicked);
+        view.storePanel = delivery.storePanel = Store(canvas, view.OnStoreBack);
         Button(Obj("Store", canvas), view.OnStoreClicked);
         Button(Obj("Next", canvas), view.OnMoveRight);
         Button(Obj("Previous", canvas), view.OnMoveLeft);
@@ -125,11 +133,9 @@ public static partial class Scenes
         service.skipButton = Obj("SkipService", canvas, false);
         Button(service.skipButton, service.OnSkipService);
         service.txtServiceSkipGold = Label("SkipServiceGold", service.skipButton);
-        service.notEnoughPopup = NotEnough(canvas, out service.notEnoughLabel, out service.notEnoughText);
-        Button(Obj("NotEnoughContinue", service.notEnoughPopup), service.OnContinueClick);
-        Button(Obj("NotEnoughCancel", service.notEnoughPopup), service.OnNotEnoughCancel);
-        service.inappPanel = Obj("StorePanel", canvas, false);
-        Button(Obj("StoreBack", service.inappPanel), service.OnInappBack);
+        service.notEnoughPopup = NotEnough(canvas, out service.notEnoughLabel, out service.notEnoughText,
+            "NotEnoughContinue", service.OnContinueClick, "NotEnoughCancel", service.OnNotEnoughCancel);
+        service.inappPanel = Store(canvas, service.OnInappBack);
         Button(Obj("Back", canvas), service.ClickOnBackButton);
     }
 
@@ -170,11 +176,9 @@ public static partial class Scenes
             Button(Obj("Finish", row.runningUpgradePanel), row.OnInstantUpgrade);
             row.upgradeCompletePanel = Make<Image>("Complete", row.gameObject, false).gameObject;
         }
-        upgrades.notEnoughPopup = NotEnough(canvas, out upgrades.titleText, out upgrades.descriptionText);
-        Button(Obj("NotEnoughPurchase", upgrades.notEnoughPopup), upgrades.OnPurchaseClicked);
-        Button(Obj("NotEnoughCancel", upgrades.notEnoughPopup), upgrades.OnCancelClicked);
-        upgrades.storePanel = Obj("StorePanel", canvas, false);
-        Button(Obj("StoreBack", upgrades.storePanel), upgrades.OnStoreBack);
+        upgrades.notEnoughPopup = NotEnough(canvas, out upgrades.titleText, out upgrades.descriptionText,
+            "NotEnoughPurchase", upgrades.OnPurchaseClicked, "NotEnoughCancel", upgrades.OnCancelClicked);
+        upgrades.storePanel = Store(canvas, upgrades.OnStoreBack);
         Button(Obj("Store", canvas), upgrades.OnStoreClicked);
         Button(Obj("Back", canvas), upgrades.LoadCarSelection);
     }
@@ -245,11 +249,9 @@ public static partial class Scenes
         Button(custom.rimPriceButton, custom.OnClickRimPriceButton);
         custom.rimPriceText = Label("Gold", custom.rimPriceButton);
 
-        custom.notEnoughPopup = NotEnough(canvas, out custom.titleText, out custom.descriptionText);
-        Button(Obj("NotEnoughPurchase", custom.notEnoughPopup), custom.OnPurchaseClicked);
-        Button(Obj("NotEnoughClose", custom.notEnoughPopup), custom.OnCloseClicked);
-        custom.storePanel = Obj("StorePanel", canvas, false);
-        Button(Obj("StoreBack", custom.storePanel), custom.OnStoreBack);
+        custom.notEnoughPopup = NotEnough(canvas, out custom.titleText, out custom.descriptionText,
+            "NotEnoughPurchase", custom.OnPurchaseClicked, "NotEnoughClose", custom.OnCloseClicked);
+        custom.storePanel = Store(canvas, custom.OnStoreBack);
         Button(Obj("Store", canvas), custom.OnStoreClicked);
         Button(Obj("SubBack", canvas), custom.OnSubBack);
         Button(Obj("Back", canvas), custom.LoadCarSelection);

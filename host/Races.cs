@@ -247,7 +247,6 @@ public static partial class Scenes
         Button(Obj("Retry", popup.gameObject), popup.OnClickRetry);
         Button(Obj("Next", popup.gameObject), over.OnNextCarService);
         Button(Obj("Share", popup.gameObject), share.OnAndroidTextSharingClick);
-        over.storePanel = Obj("StorePanel", canvas, false);
-        Button(Obj("StoreBack", over.storePanel), over.OnStoreBack);
+        over.storePanel = Store(canvas, over.OnStoreBack);
     }
 }

@@ -83,11 +83,10 @@ public static partial class Scenes
         ui.settingsPanel = Obj("SettingsPanel", canvas, false);
         Button(Obj("SettingsBack", ui.settingsPanel), ui.OnSettingsBack);
 
-        ui.storePanel = Obj("StorePanel", canvas, false);
+        ui.storePanel = Store(canvas, ui.OnBack);
         var store = ui.storePanel.AddComponent<StorePanel>();
         Button(Obj("CashTab", ui.storePanel), store.OnCashClicked);
         Button(Obj("GoldTab", ui.storePanel), store.OnGoldClicked);
-        Button(Obj("StoreBack", ui.storePanel), ui.OnBack);
 
         ui.profilePanel = Obj("ProfilePanel", canvas, false);
         ui.profilePanel.AddComponent<ProfileDataHandler>();
