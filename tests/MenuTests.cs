@@ -76,8 +76,10 @@ public class MenuTests : GameTest
         DataStorage.SetLevelsCompletedInCity(CITIES.MUMBAI, 12);
         Run("press CityBack", "press Play", "wait 1");
         Assert.Equal("City Unlock", TextOf("UnlockPopup/Title"));
-        Run("press UnlockPopupContinue", "press LosAngeles", "wait 1");
+        Run("press UnlockPopupContinue", "press Mumbai", "wait 1", "press UnlockPopupContinue", "press RoundBack");
+        Run("press LosAngeles", "wait 1", "press UnlockPopupContinue");
         Assert.Equal("Los Angeles", TextOf("CityTitle"));
+        Assert.Equal("", Run("press Level1"));
     }
 
     [Fact]

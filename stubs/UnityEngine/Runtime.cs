@@ -137,8 +137,8 @@ namespace UnityEngine
                 Enable(mb, false);
                 StopCoroutines(mb, c => true);
             }
-            foreach (Transform child in go.transform)
-                if (child.gameObject.activeSelf) Deactivate(child.gameObject);
+            // Every script that was live gets OnDisable, even under a child that an OnDisable above has just hidden.
+            foreach (Transform child in go.transform) Deactivate(child.gameObject);
         }
 
         internal static void HierarchyActivityChanged(GameObject go, bool wasActive)
