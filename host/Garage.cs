@@ -149,20 +149,27 @@ public static partial class Scenes
         upgrades.fadePanel = Loading(canvas, out upgrades.filledProcess);
         upgrades.mainPanel = Obj("Parts", canvas);
         string[] parts = { "Engine", "Brake", "Tyre" };
+        var rows = new UpgradePartDetail[4];
         for (int i = 0; i < 3; i++)
         {
             var part = Make<UpgradeTimerData>(parts[i], upgrades.mainPanel);
             part.partIds = i;
             part.txtUpgradeTime = Label("Stages", part.gameObject);
             int id = i;
-            Button(part.gameObject, () => upgrades.OnClickPart(id));
+            // The part's button also shows as many stage rows as the part has stages (the engine four, the others three).
+            Button(part.gameObject, () =>
+            {
+                foreach (var row in rows) row.gameObject.SetActive(row.level < UpgradeData.GetNumOfLevel(id));
+                upgrades.OnClickPart(id);
+            });
         }
         upgrades.subPanel = Obj("Stages", canvas, false);
         var content = Obj("Content", Make<UpgradeScrollView>("StageList", upgrades.subPanel).gameObject);
-        for (int level = 0; level < 4; level++)
+        for (int level = 0; level < rows.Length; level++)
         {
             var row = Make<UpgradePartDetail>("Stage" + (level + 1), content);
             row.level = level;
+            rows[level] = row;
             row.lockPanel = Obj("Locked", row.gameObject, false);
             row.upgradePanel = Obj("Available", row.gameObject, false);
             row.upgradePrice = Label("Price", row.upgradePanel);

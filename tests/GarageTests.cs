@@ -126,6 +126,9 @@ public class GarageTests : GameTest
         Assert.Equal(9, DataStorage.GetGold());
         Run("press Back");
         Assert.Equal("2 OF 4 UPGRADED ", TextOf("Engine/Stages"));
+        Run("press Brake");
+        Assert.True(Shown("Stage1/Available") && !Shown("Stage4"));
+        Assert.Empty(Errors);
     }
 
     [Fact]
