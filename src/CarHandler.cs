@@ -16,6 +16,14 @@ public class CarHandler : MonoBehaviour
     public GameObject[] rims;
 
     /// <summary>
+    /// Shows the car's saved rim. Only the selected car is shown in the scene, so this is that car.
+    /// </summary>
+    void Start()
+    {
+        ChangeRim(CarData.GetCarRimId(DataStorage.GetUserSelectedCar()));
+    }
+
+    /// <summary>
     /// Shows the rims for rimId (-1 for the official one) and hides the others.
     /// </summary>
     public void ChangeRim(int rimId)

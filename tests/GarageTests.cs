@@ -165,6 +165,7 @@ public class GarageTests : GameTest
 
         Run("key Escape", "wait 1", "press Customize", "wait 10");
         Assert.Equal(CarData.GetCarButtonColour(2, 0).ToString(), Find("Car0/Body").GetComponent<MeshRenderer>().material.color.ToString());
+        Assert.True(Shown("Car0/RimSet4") && !Shown("Car0/OfficialRimSet"));
     }
 
     [Fact]
