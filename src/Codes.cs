@@ -246,11 +246,11 @@ public class UiManager : MonoBehaviour {
 
     /// <summary>
     /// Runs after CompleteUpgrade, so the pickup-time reduction is looked up at the new level. The
-    /// branch is chosen by UpgradeData.partId, not by the slot being checked.
+    /// branch is chosen by the slot being checked, upgradeItem.
     /// </summary>
     void UpdateCarDetailOnUpgradeComplete(int carId)
     {
-        if (UpgradeData.partId == 0)
+        if (upgradeItem == 0)
         {
             float spd = DataStorage.GetCarMaxSpeed(carId);
             float newSpd = spd + UpgradeData.GetSpeedUpgrade(carId, 0);
@@ -261,7 +261,7 @@ public class UiManager : MonoBehaviour {
             time = carTime - time;
             DataStorage.SetCarMaxTime(carId, time);
         }
-        else if (UpgradeData.partId == 1)
+        else if (upgradeItem == 1)
         {
             float carGrip = DataStorage.GetCarMaxDistance(carId);
             float grip = carGrip - UpgradeData.GetDistanceForBrackUpgrade(carId, 1);
@@ -271,7 +271,7 @@ public class UiManager : MonoBehaviour {
             float brakeGrip = carBrakeGrip - UpgradeData.GetGripForBrackUpgrade(carId, 1);
             DataStorage.SetCarMaxwheelGrip(carId, brakeGrip);
         }
-        else if (UpgradeData.partId == 2)
+        else if (upgradeItem == 2)
         {
             float carTime = DataStorage.GetCarMaxTime(carId);
             float time = UpgradeData.GetPickupTimeUpgradeOnWheelUpgrade(carId, UpgradeData.GetUpgradeLevel(carId, 2));

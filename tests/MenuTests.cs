@@ -133,6 +133,7 @@ public class MenuTests : GameTest
         DataStorage.SetServiceBeganDate(longAgo, 1);
         UpgradeData.SetPartInUpgrade(true, 2, 0, 0);
         UpgradeData.SetUpgradeBeganDate(2, 0, longAgo);
+        float speed = DataStorage.GetCarMaxSpeed(0), grip = DataStorage.GetCarMaxwheelGrip(0);
         StartReturningPlayer();
 
         Assert.Equal("Service Complete", TextOf("InfoPopup/Title"));
@@ -140,6 +141,7 @@ public class MenuTests : GameTest
         Run("press InfoPopupContinue");
         Assert.Equal("Upgrade Complete", TextOf("InfoPopup/Title"));
         Assert.Equal(1, UpgradeData.GetUpgradeLevel(0, 2));
+        Assert.True(DataStorage.GetCarMaxSpeed(0) == speed && DataStorage.GetCarMaxwheelGrip(0) < grip);
         Run("press InfoPopupContinue");
         Assert.False(Shown("InfoPopup"));
     }
