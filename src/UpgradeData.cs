@@ -216,19 +216,15 @@ public static class UpgradeData {
 	}
 
 
-	/// <summary>
-	/// Id 1 is named "Tyre" here, but UpgradeManager.OnClickPart titles id 1 as "Brake" and id 2 as
-	/// "Tyre".
-	/// </summary>
 	public static string GetNameOfUpgradeItem(int upgradeId)
 	{
 		string name = string.Empty;
 		if(upgradeId == 0)
 			name = "Engine";
 		else if(upgradeId == 1)
-			name = "Tyre";
-		else
 			name = "Brake";
+		else
+			name = "Tyre";
 		return name;
 	}
 

@@ -142,6 +142,7 @@ public class MenuTests : GameTest
         Assert.Equal("Upgrade Complete", TextOf("InfoPopup/Title"));
         Assert.Equal(1, UpgradeData.GetUpgradeLevel(0, 2));
         Assert.True(DataStorage.GetCarMaxSpeed(0) == speed && DataStorage.GetCarMaxwheelGrip(0) < grip);
+        Assert.StartsWith("Stage 1 Tyre R&D", TextOf("InfoPopup/Info"));
         Run("press InfoPopupContinue");
         Assert.False(Shown("InfoPopup"));
     }
