@@ -321,7 +321,7 @@ public class AICarManager : MonoBehaviour
 			DataStorage.SetCarMaxSpeed(carId,DataStorage.GetCarMaxSpeed(carId)-Constants.serviceCarMaxSpeedDiffrence[carId]);
 			DataStorage.SetCarMaxDistance(carId,DataStorage.GetCarMaxDistance(carId)-Constants.serviceCarDistance[carId]);
 			DataStorage.SetCarMaxTime(carId,DataStorage.GetCarMaxTime(carId)-Constants.serviceCarTime[carId]);
-			DataStorage.SetCarMaxwheelGrip(carId,DataStorage.GetCarMaxwheelGrip(carId)-Constants.serviceCarTime[carId]);
+			DataStorage.SetCarMaxwheelGrip(carId,DataStorage.GetCarMaxwheelGrip(carId)-Constants.serviceCarWheelGrip[carId]);
 			DataStorage.SetCarServiceDamageFixed(carId,1);
 		}
 	}

@@ -98,13 +98,16 @@ public class RaceTests : GameTest
     }
 
     [Fact]
-    public void AKnockedOutPlayerEndsLast()
+    public void AKnockedOutPlayerEndsLastAndAWornOutCarLosesGrip()
     {
+        DataStorage.SetCarServicePer(0, 40f);
+        float grip = DataStorage.GetCarMaxwheelGrip(0);
         StartRace("KnockoutRoundButton");
         Run("tilt -1", "tap", "wait 25");
         Assert.Equal("RaceOverScene", Runtime.LoadedSceneName);
         Assert.Equal(6, Globals.currentUserRank);
-        Assert.Equal(60f, DataStorage.GetCarServicePer(0));
+        Assert.Equal(0f, DataStorage.GetCarServicePer(0));
+        Assert.Equal(grip - Constants.serviceCarWheelGrip[0], DataStorage.GetCarMaxwheelGrip(0), 3);
     }
 
     [Fact]
