@@ -147,7 +147,9 @@ public static partial class Scenes
         start.playerNameGame = Enumerable.Range(0, 6).Select(i => Label("Driver" + (i + 1), start.gameObject)).ToArray();
         start.countryImagesGame = start.playerNameGame.Select(name => Make<Image>("Flag", name.gameObject)).ToArray();
         start.cityImageList = List(cities.Select(city => Make<Image>(city.Replace("Track", ""), start.gameObject, false).gameObject));
-        Make<RaceTargetTextPopupHandler>("RaceGoal", canvas).msgText = Label("Goal", canvas);
+        var goal = Make<RaceTargetTextPopupHandler>("RaceGoal", canvas);
+        goal.msgText = Label("Goal", goal.gameObject);
+        view.raceGoal = goal.gameObject;
 
         var standings = Obj("Standings", canvas);
         for (int i = 0; i < 6; i++)

@@ -40,6 +40,8 @@ public class RCCCarCamera : MonoBehaviour
     public GameObject signalLights;
     private CarAiScript carAiScript;
     public GameObject playerCarObject;
+    /// <summary>The race goal text (the RaceTargetTextPopupHandler's object).</summary>
+    public GameObject raceGoal;
     private void Awake()
     {
     }
@@ -86,6 +88,14 @@ public class RCCCarCamera : MonoBehaviour
         playerRigid = playerCar.GetComponent<Rigidbody>();
         cam = GetComponent<Camera>();
 
+    }
+
+    /// <summary>
+    /// Invoked 8 s after a time trial or pink slip starts: hides the race goal text.
+    /// </summary>
+    void DesiableGoalText()
+    {
+        raceGoal.SetActive(false);
     }
 
     void Update()

@@ -115,7 +115,11 @@ public class RaceTests : GameTest
     {
         StartRace("TimeTrialRoundButton");
         Assert.False(Shown("BestTime"));
-        Run("wait 40");
+        Assert.True(Shown("Goal"));
+        Run("wait 9");
+        Assert.False(Shown("Goal"));
+        Assert.Empty(Errors);
+        Run("wait 31");
         Assert.Equal("RaceOverScene", Runtime.LoadedSceneName);
         Assert.Equal(1, Globals.currentUserRank);
         Run("wait 15");
