@@ -1379,7 +1379,7 @@ public class CarAiScript : MonoBehaviour
                     {
                         fraction = 0;
                     }
-                    timerString = string.Format("{0:00}:{1:00}.{2:000}", minutes, seconds, fraction);
+                    timerString = string.Format("{0:00}:{1:00}.{2:000}", minutes, (int)seconds, fraction);
 
 
                     if (gameObject.tag == "Player")
@@ -1407,7 +1407,7 @@ public class CarAiScript : MonoBehaviour
                 minutes = Mathf.Floor(time / 60);
                 seconds = time % 60;
                 fraction = (time * 100) % 100;
-                timerString = string.Format("{0:00}:{1:00}.{2:000}", minutes, seconds, fraction);
+                timerString = string.Format("{0:00}:{1:00}.{2:000}", minutes, (int)seconds, fraction);
 
 
                 if (gameObject.tag == "Player")

@@ -51,6 +51,7 @@ public class RaceTests : GameTest
         Assert.Equal("1st", Player.rankText.GetComponent<TextMesh>().text);
         Assert.InRange(int.Parse(Player.speedText.GetComponent<TextMesh>().text), 140, 151);
         Assert.Equal(0, Player.rankOfPlayer);
+        Assert.StartsWith(string.Format("00:{0:00}.", (int)Player.time), Player.timerString);
         Assert.All(AiCars, ai => Assert.True(ai.totalWaypointPassed > 30));
         Assert.All(AiCars, ai => Assert.NotEqual(150f, ai.brakeZoneSpeedLimit));
 
