@@ -8,12 +8,9 @@ namespace UnityEngine
 {
     public enum KeyCode { None, C, E, R, Escape, LeftArrow, RightArrow, UpArrow, DownArrow }
 
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
     public struct Touch
     {
         public Vector2 position;
-        public TouchPhase phase;
     }
 
     public static class Input
@@ -38,7 +35,7 @@ namespace UnityEngine
         public static Touch GetTouch(int index)
         {
             if (index >= touchCount) throw new ArgumentException("Index out of bounds.");
-            return new Touch { position = mouse, phase = mouseDown ? TouchPhase.Began : mouseUp ? TouchPhase.Ended : TouchPhase.Moved };
+            return new Touch { position = mouse };
         }
 
         public static float GetAxis(string axisName)

@@ -69,8 +69,6 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
 
-        public static void InitState(int seed) { rng = new System.Random(seed); }
-
         /// <summary>The int form leaves out its upper bound, as Unity's does.</summary>
         public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
 

@@ -13,10 +13,8 @@ namespace UnityEngine
     {
         public static float deltaTime { get; internal set; }
         public static float smoothDeltaTime { get { return deltaTime; } }
-        public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get { return Runtime.FrameTime; } }
         public static float time { get; internal set; }
-        public static float realtimeSinceStartup { get; internal set; }
         public static int frameCount { get; internal set; }
         public static float timeScale = 1f;
     }
@@ -49,8 +47,7 @@ namespace UnityEngine
         static int suspend;
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
-        /// <summary>Log lines and script errors since the last Reset, as Unity's console would show them.</summary>
-        public static readonly List<string> Logs = new List<string>();
+        /// <summary>Script errors since the last Reset, as Unity's console would show them.</summary>
         public static readonly List<string> Errors = new List<string>();
         public static bool QuitRequested { get; internal set; }
         public static int LoadedScene { get; private set; } = -1;
@@ -59,7 +56,7 @@ namespace UnityEngine
         /// <summary>Writes the log lines to standard error as they come, when set.</summary>
         public static bool Echo;
 
-        internal static void Log(string line) { Logs.Add(line); if (Echo) Console.Error.WriteLine(line); }
+        internal static void Log(string line) { if (Echo) Console.Error.WriteLine(line); }
         internal static void Error(string line) { Errors.Add(line); Log("ERROR " + line); }
 
         /// <summary>Registers a scene's layout; the build index is the order of registration.</summary>
@@ -74,8 +71,8 @@ namespace UnityEngine
         {
             objects = new List<GameObject>(); behaviours = new List<MonoBehaviour>(); invokes = new List<InvokeEntry>();
             coroutines = new List<Coroutine>(); destroys = new List<Pending>(); loads = new List<AsyncOperation>();
-            Logs.Clear(); Errors.Clear(); QuitRequested = false; LoadedScene = -1; suspend = 0;
-            Time.time = Time.realtimeSinceStartup = Time.deltaTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
+            Errors.Clear(); QuitRequested = false; LoadedScene = -1; suspend = 0;
+            Time.time = Time.deltaTime = 0f; Time.frameCount = 0; Time.timeScale = 1f;
             Input.Reset();
             Physics.Reset();
             RenderSettings.skybox = null;
@@ -456,8 +453,6 @@ namespace UnityEngine
         public static void Frame()
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = FrameTime;
-            Time.realtimeSinceStartup += FrameTime;
             Time.deltaTime = FrameTime * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.BeginFrame();
@@ -540,7 +535,6 @@ namespace UnityEngine
     {
         public static int targetFrameRate = -1;
         public static int loadedLevel { get { return Runtime.LoadedScene; } }
-        public static string loadedLevelName { get { return Runtime.LoadedSceneName; } }
         public static void LoadLevel(int index) { Runtime.RequestLoad(index, false); }
         public static void LoadLevel(string name) { Runtime.RequestLoad(Runtime.SceneIndex(name), false); }
         public static AsyncOperation LoadLevelAsync(int index) { return Runtime.RequestLoad(index, true); }

@@ -10,7 +10,6 @@ namespace UnityEngine.SocialPlatforms
 {
     public interface ILocalUser
     {
-        bool authenticated { get; }
         void Authenticate(Action<bool> callback);
     }
 }
@@ -21,8 +20,6 @@ namespace UnityEngine
     {
         class LocalUser : ILocalUser
         {
-            public bool authenticated { get { return false; } }
-
             public void Authenticate(Action<bool> callback)
             {
                 Requests.Add("authenticate");
