@@ -47,7 +47,11 @@ public static class Game
             switch (words[0])
             {
                 case "press": output.Append(Press(words)); break;
-                case "type": output.Append(Type(words[1], line.Trim().Substring(line.Trim().IndexOf(words[1]) + words[1].Length).Trim())); break;
+                case "type":
+                    // The text is taken as typed, after "type OBJECT ": spaces and all.
+                    int end = line.IndexOf(words[1], line.IndexOf(words[0]) + words[0].Length) + words[1].Length;
+                    output.Append(Type(words[1], end < line.Length ? line.Substring(end + 1) : ""));
+                    break;
                 case "key":
                     var key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
                     Input.SetKey(key, true);

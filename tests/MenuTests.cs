@@ -11,6 +11,7 @@ public class MenuTests : GameTest
         Game.Start();
         Assert.True(Shown("EnterName"));
         Run("type NameField   ", "press SaveName");
+        Assert.Equal("  ", Find("NameField").GetComponent<UnityEngine.UI.InputField>().text);
         Assert.True(Shown("EnterValidName"));
 
         Run("type NameField  Ace ", "press Flag", "press Country5", "press SaveName", "wait 1");
