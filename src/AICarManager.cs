@@ -213,8 +213,8 @@ public class AICarManager : MonoBehaviour
 
 
 	/// <summary>
-	/// Every 20 seconds the last-placed car is knocked out; the routine restarts itself by name, so
-	/// StopCoroutine("EleminationRound") ends the chain.
+	/// Every 20 seconds the last-placed car is knocked out; the routine restarts itself by name
+	/// while the round goes on, and ends once the player is knocked out or has won, or no car is left.
 	/// </summary>
 	public IEnumerator EleminationRound()
 	{ 
@@ -230,8 +230,12 @@ public class AICarManager : MonoBehaviour
 		{
 			
 			StopCoroutine ("EleminationRound");
+			yield break;
 		}
-		StartCoroutine ("EleminationRound");
+		if(Globals.eliminationRound)
+		{
+			StartCoroutine ("EleminationRound");
+		}
 	}
 
 	public void Elemination()
@@ -274,6 +278,8 @@ public class AICarManager : MonoBehaviour
 			StopCoroutine("EleminationRound");
 			Globals.eliminationRound = false;
 		} else if (!rankManager [rankManager.Count-1].gameObject.GetComponent<CarAiScript> ().isEliminated) {
+			// The last car's name is the one drawn at the start for its place in aiCarPrefabsList.
+			elimatedCtr = Globals.elemintadAiList.IndexOf (Globals.playersNamesIdList [aiCarPrefabsList.IndexOf (rankManager [rankManager.Count-1])]);
 			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().eliminationMsgObject.text =""+PlayerNames.GetAIName (Globals.elemintadAiList[elimatedCtr])+"  Is Eliminated";
 			rankManager [rankManager.Count-1].gameObject.GetComponent<CarAiScript> ().isEliminated = true;
 			rankManager [rankManager.Count-1].gameObject.SetActive(false);
@@ -293,8 +299,12 @@ public class AICarManager : MonoBehaviour
 			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().RaceOverSetRank ();
 			Globals.playerTimerData = Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().timerString.ToString();
 			if (Globals.eliminationRound ) {
-				// Winning an elimination round costs 30 service points.
+				// Winning an elimination round costs 30 service points, clamped at 0 as a knockout's are.
 				DataStorage.SetCarServicePer (DataStorage.GetUserSelectedCar (), DataStorage.GetCarServicePer (DataStorage.GetUserSelectedCar ()) - 30f);
+				if (DataStorage.GetCarServicePer (DataStorage.GetUserSelectedCar ()) <= 0f) {
+					DataStorage.SetCarServicePer (DataStorage.GetUserSelectedCar (), 0f);
+					ServiceCarDamageEffect ();
+				}
 			}
 			rankManager [0].gameObject.GetComponent<CarAiScript> ().isEliminated = true;
 			Globals.eliminationRound= false;

@@ -87,15 +87,18 @@ public class RaceTests : GameTest
     [Fact]
     public void AKnockoutDropsTheLastCarEveryTwentySecondsUntilThePlayerWins()
     {
+        DataStorage.SetCarServicePer(0, 20f);
         StartRace("KnockoutRoundButton");
         Run("tap", "wait 26");
         Assert.Equal(4, AiCars.Length);
-        Assert.EndsWith("Is Eliminated", Player.eliminationMsgObject.text);
+        int dropped = AICarManager.instance.aiCarPrefabsList.FindIndex(car => !car.activeSelf);
+        Assert.Equal(PlayerNames.GetAIName(Globals.playersNamesIdList[dropped]) + "  Is Eliminated", Player.eliminationMsgObject.text);
         Run("wait 74");
         Assert.Single(AiCars);
         Run("wait 6");
         Assert.Equal("RaceOverScene", Runtime.LoadedSceneName);
         Assert.Equal(1, Globals.currentUserRank);
+        Assert.Equal(0f, DataStorage.GetCarServicePer(0));
     }
 
     [Fact]
