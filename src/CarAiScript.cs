@@ -1101,9 +1101,8 @@ public class CarAiScript : MonoBehaviour
         {
 
             // The collider's third ancestor is what gets checked; a collider with fewer than three
-            // parents, or a missed ray, makes hit.collider null here and this line throws, because
-            // the null test comes only after it.
-            if (hit.collider.transform.parent.parent.parent.gameObject.CompareTag("AI"))
+            // parents has none, and counts as no car.
+            if (hit.collider.transform.parent?.parent?.parent?.gameObject.CompareTag("AI") == true)
             {
                 if (hit.collider != null)
                 {
@@ -1120,9 +1119,9 @@ public class CarAiScript : MonoBehaviour
             Debug.DrawLine(sensorStartPos, hit.point, Color.red);
 
             // Wall checks read the tag of the collider's third ancestor, so a wall collider must
-            // sit three levels below the object tagged "SideWalls". The angled ray below is cast
-            // only when this straight ray hits nothing at all.
-            if (hit.collider.transform.parent.parent.parent.gameObject.CompareTag("SideWalls"))
+            // sit three levels below the object tagged "SideWalls"; one nested less deep is no
+            // wall. The angled ray below is cast only when this straight ray hits nothing at all.
+            if (hit.collider.transform.parent?.parent?.parent?.gameObject.CompareTag("SideWalls") == true)
             {
 
 
@@ -1138,7 +1137,7 @@ public class CarAiScript : MonoBehaviour
         else if (Physics.Raycast(sensorStartPos, rightSensorPos, out hit, sensorLength))
         {
 
-            if (hit.collider.transform.parent.parent.parent.gameObject.CompareTag("SideWalls"))
+            if (hit.collider.transform.parent?.parent?.parent?.gameObject.CompareTag("SideWalls") == true)
             {
 
 
@@ -1153,7 +1152,7 @@ public class CarAiScript : MonoBehaviour
         if (Physics.Raycast(transform.position, transform.right, out hit, sidewaySensorLength))
         {
 
-            if (hit.collider.transform.parent.parent.parent.gameObject.CompareTag("SideWalls"))
+            if (hit.collider.transform.parent?.parent?.parent?.gameObject.CompareTag("SideWalls") == true)
             {
 
 
@@ -1176,7 +1175,7 @@ public class CarAiScript : MonoBehaviour
         if (Physics.Raycast(sensorStartPos, transform.forward, out hit, sensorLength))
         {
 
-            if (hit.collider.transform.parent.parent.parent.gameObject.CompareTag("SideWalls"))
+            if (hit.collider.transform.parent?.parent?.parent?.gameObject.CompareTag("SideWalls") == true)
             {
 
 
@@ -1190,7 +1189,7 @@ public class CarAiScript : MonoBehaviour
         else if (Physics.Raycast(sensorStartPos, leftSensorPos, out hit, sensorLength))
         {
 
-            if (hit.collider.transform.parent.parent.parent.gameObject.CompareTag("SideWalls"))
+            if (hit.collider.transform.parent?.parent?.parent?.gameObject.CompareTag("SideWalls") == true)
             {
 
 
@@ -1206,7 +1205,7 @@ public class CarAiScript : MonoBehaviour
         if (Physics.Raycast(transform.position, -transform.right, out hit, sidewaySensorLength))
         {
 
-            if (hit.collider.transform.parent.parent.parent.gameObject.CompareTag("SideWalls"))
+            if (hit.collider.transform.parent?.parent?.parent?.gameObject.CompareTag("SideWalls") == true)
             {
 
 

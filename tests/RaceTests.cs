@@ -57,6 +57,14 @@ public class RaceTests : GameTest
 
         Run("tilt 1", "wait 1.5");
         Assert.True(Shown("WrongWay"));
+
+        // Plain boxes on the road, their colliders at the top of the scene, ahead of and beside an
+        // AI car's sensors.
+        var ai = AiCars[0].transform;
+        new GameObject("Box").AddComponent<BoxCollider>().transform.position = ai.position + ai.forward * 7f;
+        new GameObject("Box").AddComponent<BoxCollider>().transform.position = ai.position + ai.forward * 8f + ai.right * 5f;
+        Run("wait 0.1");
+        Assert.Empty(Errors);
     }
 
     [Fact]
