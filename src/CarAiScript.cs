@@ -533,6 +533,11 @@ public class CarAiScript : MonoBehaviour
         // here is 40 instead of 20 so a player who drives loosely still advances.
         if (isShortcut)
         {
+            // The index carries over from the main path; past the shortcut's end it starts again.
+            if (currentWaypoint >= waypoints1.Length)
+            {
+                currentWaypoint = 0;
+            }
             Vector3 relative = transform.InverseTransformPoint(new Vector3(waypoints1[currentWaypoint].position.x, transform.position.y, waypoints1[currentWaypoint].position.z));
 
             if (isBrakeZone)
@@ -1327,10 +1332,10 @@ public class CarAiScript : MonoBehaviour
 
     public void GetPlayerWayDirection()
     {
-        // The waypoint's own forward axis marks the track direction. A positive dot product means
-        // the car faces the right way, so it is flagged only when reversing above 31. Facing
-        // backwards is flagged above 45.
-        float product = Vector3.Dot(waypoints[closestObjectDist].transform.forward, transform.forward);
+        // The waypoint's own forward axis marks the track direction, on the path closestObjectDist
+        // was found on. A positive dot product means the car faces the right way, so it is flagged
+        // only when reversing above 31. Facing backwards is flagged above 45.
+        float product = Vector3.Dot((isShortcut ? waypoints1 : waypoints)[closestObjectDist].transform.forward, transform.forward);
         if (product > 0)
         {
             // The right-facing branch only flags a wrong way when reversing above 31. A car facing
