@@ -1447,10 +1447,10 @@ public class CarAiScript : MonoBehaviour
         {
             SetTimePreference();
             GamePlayUI.instance.SetWinLossText("You Win", true, true);
-            if (GamePlayUI.instance.winAndLoseTimerText.text == "you Win")
+            if (GamePlayUI.instance.winAndLoseTimerText.text == "You Win")
             {
                 LevelController.instance.OnLevelCompletionLockUnlock();
-
+                RaceOverSetRank();
             }
 
 
@@ -1462,7 +1462,6 @@ public class CarAiScript : MonoBehaviour
                 if (PlayerPrefs.GetFloat("seconds") > seconds)
                 {
                     SetTimePreference();
-                    RaceOverSetRank();
                     LevelController.instance.OnLevelCompletionLockUnlock();
 
                     GamePlayUI.instance.SetWinLossText("You Win", true, true);
@@ -1505,9 +1504,8 @@ public class CarAiScript : MonoBehaviour
                 }
 
 
-                // This compares against "you Win" in lower case, while SetWinLossText is passed
-                // "You Win".
-                if (GamePlayUI.instance.winAndLoseTimerText.text == "you Win")
+                // A win on seconds or on the fraction sets the rank here, once.
+                if (GamePlayUI.instance.winAndLoseTimerText.text == "You Win")
                 {
 
                     LevelController.instance.OnLevelCompletionLockUnlock();
