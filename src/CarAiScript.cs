@@ -1372,13 +1372,11 @@ public class CarAiScript : MonoBehaviour
                 if (time > 0)
                 {
                     time -= Time.deltaTime;
-                    // While counting down in elimination rounds, minutes are never recomputed.
-                    // They stay at whatever value was set before, for example the loaded target
-                    // time.
+                    // Counting down: time = 65.437 gives minutes 1, seconds 5.437 and fraction
+                    // 437, the thousandths shown with three digits.
+                    minutes = Mathf.Floor(time / 60);
                     seconds = time % 60;
-                    // The fraction is hundredths, from 0 to 99.99, shown with three digits. For
-                    // time = 65.437 that gives seconds 5.437 and fraction 43.7.
-                    fraction = (time * 100) % 100;
+                    fraction = Mathf.Floor((time * 1000) % 1000);
                     if (fraction < 0)
                     {
                         fraction = 0;
@@ -1407,10 +1405,10 @@ public class CarAiScript : MonoBehaviour
             {
                 time += Time.deltaTime;
 
-                // Counting up: time = 125.5 gives minutes 2, seconds 5.5 and fraction 50.
+                // Counting up: time = 125.5 gives minutes 2, seconds 5.5 and fraction 500.
                 minutes = Mathf.Floor(time / 60);
                 seconds = time % 60;
-                fraction = (time * 100) % 100;
+                fraction = Mathf.Floor((time * 1000) % 1000);
                 timerString = string.Format("{0:00}:{1:00}.{2:000}", minutes, (int)seconds, fraction);
 
 
@@ -1613,7 +1611,7 @@ public class CarAiScript : MonoBehaviour
         // seconds or less remain.
         if (AICarManager.instance.rankManager.Count == (rankOfPlayer + 1))
         {
-            if (seconds <= 10)
+            if (time <= 10)
             {
 
 
