@@ -57,7 +57,9 @@ public class InstructionManager : MonoBehaviour
 
     void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        // A tap counts only once the message it answers is up: none while the intro or a message
+        // change is still pending.
+        if (Input.GetMouseButtonDown(0) && !IsInvoking())
         {
             if (popupCounter == 0)
             {

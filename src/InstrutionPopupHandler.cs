@@ -28,6 +28,8 @@ public class InstrutionPopupHandler : MonoBehaviour
 
     public void PlayScaleDownAnimtion(bool isTapTextOn)
     {
+        // The tap text of the message going away is not shown any more.
+        CancelInvoke("ShowTapText");
         ActivateTapText(false);
         targetScale = scaleDown;
         isShowTextTap = isTapTextOn;

@@ -188,15 +188,18 @@ public class RaceTests : GameTest
     public void TheTutorialTeachesTiltThenDrivesToItsEndLineAndTheMenu()
     {
         Game.Start();
-        Run("type NameField Ace", "press SaveName", "wait 6");
+        Run("type NameField Ace", "press SaveName", "wait 1", "tap", "wait 5");
         Assert.Equal("Welcome To City Car Racing 3D Game!", TextOf("Popup/Message"));
-        Run("tap", "wait 2.5");
+        Run("tap", "tap", "wait 2.5");
         Assert.Equal("Tilt your device left to turn left.", TextOf("Popup/Message"));
         Run("tap", "wait 1");
         Assert.Equal("Tilt your device left to turn left.", TextOf("Popup/Message"));
         Run("tilt -0.4", "wait 3.5", "tilt 0.4", "wait 1.5");
         Assert.StartsWith("Good Job", TextOf("Popup/Message"));
-        Run("tap", "wait 1", "tilt 0", "tap", "wait 15");
+        Run("tap", "tap", "wait 1");
+        Assert.Equal("OK, looks like it's time for the race!", TextOf("Popup/Message"));
+        Run("tilt 0", "tap", "wait 15");
+        Assert.Empty(Errors);
         Assert.Equal("Car_UI_New", Runtime.LoadedSceneName);
         Assert.True(DataStorage.GetIsPlayerNameSet());
         Assert.True(Shown("Home"));

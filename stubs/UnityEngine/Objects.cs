@@ -272,6 +272,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) { Runtime.Invoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.Invoke(this, methodName, time, repeatRate); }
         public void CancelInvoke(string methodName) { Runtime.CancelInvoke(this, methodName); }
+        public bool IsInvoking() { return Runtime.IsInvoking(this); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Runtime.StartCoroutine(this, routine, null); }
 

@@ -218,6 +218,11 @@ namespace UnityEngine
             foreach (var e in invokes.Where(e => e.owner == (object)mb && (name == null || e.name == name))) e.cancelled = true;
         }
 
+        internal static bool IsInvoking(MonoBehaviour mb)
+        {
+            return invokes.Any(e => e.owner == (object)mb && !e.cancelled);
+        }
+
         internal static IEnumerator CallForRoutine(MonoBehaviour mb, string name)
         {
             var m = FindMethod(mb.GetType(), name);
