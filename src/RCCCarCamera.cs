@@ -117,9 +117,6 @@ public class RCCCarCamera : MonoBehaviour
     void LateUpdate()
     {
 
-        // This is cleared every frame before it is read, so the LookAt branch below runs only if
-        // something sets it again within this frame.
-        GameManager.instance.initialInput = false;
         if (Input.GetKeyDown(KeyCode.C))
         {
             Switch++;
@@ -146,9 +143,11 @@ public class RCCCarCamera : MonoBehaviour
         if (Switch == 0)
         {
 
+            // A set initialInput asks for one frame that looks at the car; it is cleared once used.
             if (GameManager.instance.initialInput == true)
             {
                 transform.LookAt(playerCar);
+                GameManager.instance.initialInput = false;
             }
             else
             {
@@ -283,6 +282,8 @@ public class RCCCarCamera : MonoBehaviour
         yield return new WaitForSeconds(2);
         SceneFadeInOut.instance.FadeOut();
         Switch = 0;
+        // The intro is over: a tap from here on no longer skips it into a second countdown.
+        introStart = false;
         yield return new WaitForSeconds(0.1f);
         StartCoroutine("RaceStartCountdown");
     }

@@ -43,6 +43,19 @@ public class RaceTests : GameTest
     }
 
     [Fact]
+    public void ATapDuringTheCountdownAfterTheWholeIntroStartsNoSecondCountdown()
+    {
+        StartRace("CupRoundButton");
+        Run("wait 13.5");
+        Assert.True(Shown("StartLights"));
+        Run("tap", "wait 0.3");
+        Assert.Equal("LampRed", Find("Lamp1").GetComponent<MeshRenderer>().material.name);
+        Run("wait 3.4");
+        Assert.True(Globals.isRaceStart);
+        Assert.False(Shown("StartLights"));
+    }
+
+    [Fact]
     public void ThePlayerFollowsTheTrackByTiltWhileTheAiFollowsItsWaypointsAndRanksAreKept()
     {
         StartRace("CupRoundButton");
