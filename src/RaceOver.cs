@@ -36,11 +36,9 @@ public class RaceOver : MonoBehaviour
 
 	void Start ()
 	{
-		SetFame ();
-
-		// Runs after SetFame, so SetFame always sees the field's initial rank of 2, not the user's
-		// rank.
+		// Set before SetFame, which raises or lowers the fame by this race's rank.
 		rank = Globals.currentUserRank;
+		SetFame ();
 	}
 
 	void PlayButtonClickSound ()
@@ -65,7 +63,7 @@ public class RaceOver : MonoBehaviour
 		// level-up nor the store panel is open.
 		if (Input.GetKeyDown (KeyCode.Escape)) {
 			if (levelUpPanel.activeSelf) {
-				levelUpPanel.SetActive (false);
+				HideLevelUpPanel ();
 			} else if (storePanel.activeSelf) {
 				storePanel.SetActive (false);
 			} else if (raceOverPanel.activeSelf) {

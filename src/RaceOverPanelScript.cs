@@ -137,8 +137,8 @@ public class RaceOverPanelScript : MonoBehaviour {
 
         SetRoundText();
 
-        // Base payout per round type, moved by up to 99 below for ranks after 3rd, or up to 99
-        // above otherwise.
+        // Base payout per round type, moved by up to 99 below when this race ended after 3rd, or
+        // up to 99 above otherwise.
         if (Globals.roundId == (int)ROUNDS.CUP_ROUND) {
             approxMoney = 600;
         } else if (Globals.roundId == (int)ROUNDS.KNOCK_OUT){
@@ -146,7 +146,7 @@ public class RaceOverPanelScript : MonoBehaviour {
         } else {
             approxMoney = 400;                     
         }
-        if (rank > 3) {
+        if (currentRank > 3) {
             // Random.Range with ints excludes the upper bound, so the shift is 0 to 99.
             approxMoney -= UnityEngine.Random.Range(0,100);
         }else {
@@ -213,7 +213,7 @@ public class RaceOverPanelScript : MonoBehaviour {
         } else {
             approxMoney = 400;
         }
-        if (rank > 3) {
+        if (Globals.currentUserRank > 3) {
             approxMoney -= UnityEngine.Random.Range(0, 100);
         } else {
             approxMoney += UnityEngine.Random.Range(0, 100);

@@ -238,6 +238,26 @@ public class RaceTests : GameTest
     }
 
     [Fact]
+    public void ALowFinishOnALevelWonBeforePaysLessAndEscapeOnTheLevelUpStillPaysItsGold()
+    {
+        Globals.roundId = 0;
+        Globals.currentUserRank = 5;
+        Globals.playersNamesIdList = new System.Collections.Generic.List<int> { 0, 10, 20, 30, 40 };
+        DataStorage.SetUserRank(CITIES.MUMBAI, ROUNDS.CUP_ROUND, 0, 1);
+        DriverLevelData.SetDriverLevelProgress(900);
+        StartReturningPlayer();
+        Runtime.LoadScene(Runtime.SceneIndex("RaceOverScene"));
+        Run("wait 10");
+        Assert.InRange(Globals.approxMoney, 501, 600);
+        Assert.InRange(Globals.approxFame, 251, 300);
+        Assert.True(Shown("LevelUp"));
+
+        Run("key Escape", "wait 10");
+        Assert.Equal(10 + 4, DataStorage.GetGold());
+        Assert.True(Shown("Standings"));
+    }
+
+    [Fact]
     public void TheStandingsListTheDriversAndRetryNextAndShareWork()
     {
         StartRace("CupRoundButton");
