@@ -13,8 +13,8 @@ public class AntiRollBar : MonoBehaviour
 	
 	}
 	
-	// Update is called once per frame
-	void Update ()
+	// Runs once per physics step, as the forces it adds are.
+	void FixedUpdate ()
 	{
 		WheelHit hit;
 		float travelL = 1.0f;

@@ -40,8 +40,8 @@ public class RCCCarCameraConfig : MonoBehaviour {
 
     void CheckSideWall () {
 
-        // DrawLine takes an end point, not a direction, so this line ends near the world origin.
-        Debug.DrawLine(transform.position, -transform.forward);
+        // DrawLine takes an end point: one unit behind, along the ray cast below.
+        Debug.DrawLine(transform.position, transform.position - transform.forward);
 
         RaycastHit hit;
         if (Physics.Raycast(transform.position, -transform.forward, out hit)) {

@@ -25,7 +25,7 @@ public class TimerScript : MonoBehaviour
             float seconds = Mathf.Floor(time % 60);
             float fraction = Mathf.Floor((time * 100) % 100);
 
-            timerLabel.GetComponent<TextMesh>().text = string.Format("{0:0}.{1:00}.{2:000}", minutes, seconds, fraction);
+            timerLabel.GetComponent<TextMesh>().text = string.Format("{0:0}.{1:00}.{2:00}", minutes, seconds, fraction);
         }
     }
 }
