@@ -381,13 +381,13 @@ public class CarSelectionController : MonoBehaviour {
 					
 					UpgradeData.SetTotalUpgradeLevel(DataStorage.GetUserSelectedCar(),UpgradeData.GetTotalUpgradeLevel(DataStorage.GetUserSelectedCar()) + 1);
 				}
-				else if (!UpgradeData.IsPartFullyUpgrade (i))
+				else if (!UpgradeData.IsPartFullyUpgrade (i, DataStorage.GetUserSelectedCar()))
 				{
 					UpgradeData.SetUpgradeLevel(DataStorage.GetUserSelectedCar(),i,currL + 1);
 					
 					UpgradeData.SetTotalUpgradeLevel(DataStorage.GetUserSelectedCar(),UpgradeData.GetTotalUpgradeLevel(DataStorage.GetUserSelectedCar()) + 1);
 
-					UpgradeData.SetPartAsFullyUpgrade(true, i);
+					UpgradeData.SetPartAsFullyUpgrade(true, i, DataStorage.GetUserSelectedCar());
 				}
 
 				// Stats are applied to every part found in upgrade, whether or not its level was
@@ -401,17 +401,18 @@ public class CarSelectionController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Part 0 adds speed and cuts time, part 1 cuts distance and grip, part 2 cuts time and grip.
+	/// Part 0 adds speed and cuts time, part 1 cuts distance and grip, part 2 cuts time and grip,
+	/// each by the step of the stage just finished, the one below the raised level.
 	/// </summary>
 	void UpdateCarDetailOnUpgradeComplete(int partId)
 	{
 		int currCarId = DataStorage.GetUserSelectedCar();
-		
+		int stage = UpgradeData.GetUpgradeLevel(currCarId,partId) - 1;
 		
 		if(partId == 0)
 		{
 			float ms= DataStorage.GetCarMaxSpeed(currCarId);
-			float nms =  ms  + UpgradeData.GetSpeedUpgrade(currCarId,0);
+			float nms =  ms  + UpgradeData.GetSpeedUpgrade(currCarId,stage);
 			
 			DataStorage.SetCarMaxSpeed(currCarId,nms);
 			
@@ -425,12 +426,12 @@ public class CarSelectionController : MonoBehaviour {
 		else if (partId == 1)
 		{
 			float fdis = DataStorage.GetCarMaxDistance(currCarId);
-			float ndis = fdis - UpgradeData.GetDistanceForBrackUpgrade(currCarId,1);
+			float ndis = fdis - UpgradeData.GetDistanceForBrackUpgrade(currCarId,stage);
 			
 			DataStorage.SetCarMaxDistance(currCarId,ndis);
 			
 			float fGrip = DataStorage.GetCarMaxwheelGrip(currCarId);
-			float nGrip = fGrip - UpgradeData.GetGripForBrackUpgrade(currCarId,1);
+			float nGrip = fGrip - UpgradeData.GetGripForBrackUpgrade(currCarId,stage);
 			
 			DataStorage.SetCarMaxwheelGrip(currCarId,nGrip);
 		}
@@ -444,7 +445,7 @@ public class CarSelectionController : MonoBehaviour {
 			DataStorage.SetCarMaxTime(currCarId,nTime);
 			
 			float fGrip = DataStorage.GetCarMaxwheelGrip(currCarId);
-			float nGrip = fGrip - UpgradeData.GetGripForBrackUpgrade(currCarId,2);
+			float nGrip = fGrip - UpgradeData.GetGripForWheelUpgrade(currCarId,stage);
 			
 			DataStorage.SetCarMaxwheelGrip(currCarId,nGrip);
 			

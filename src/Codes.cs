@@ -227,7 +227,7 @@ public class UiManager : MonoBehaviour {
     /// <summary>
     /// Stages below the last one raise the level by one. With TotalUpgradeLevel 3, levels 0 and 1
     /// go to 1 and 2. Level 2 goes to 3 and marks the part fully upgraded, and that flag keeps the
-    /// last stage from being applied twice. The fully-upgraded flag is keyed by part index alone.
+    /// last stage from being applied twice. The fully-upgraded flag is kept per part and car.
     /// </summary>
     void CompleteUpgrade(int carId, int upgradeItem, int level)
     {
@@ -236,24 +236,26 @@ public class UiManager : MonoBehaviour {
             UpgradeData.SetUpgradeLevel(carId, upgradeItem, level + 1);
             UpgradeData.SetTotalUpgradeLevel(carId, UpgradeData.GetTotalUpgradeLevel(carId) + 1);
         }
-        else if (!UpgradeData.IsPartFullyUpgrade(upgradeItem))
+        else if (!UpgradeData.IsPartFullyUpgrade(upgradeItem, carId))
         {
             UpgradeData.SetUpgradeLevel(carId, upgradeItem, level + 1);
             UpgradeData.SetTotalUpgradeLevel(carId, UpgradeData.GetTotalUpgradeLevel(carId) + 1);
-            UpgradeData.SetPartAsFullyUpgrade(true, upgradeItem);
+            UpgradeData.SetPartAsFullyUpgrade(true, upgradeItem, carId);
         }
     }
 
     /// <summary>
-    /// Runs after CompleteUpgrade, so the pickup-time reduction is looked up at the new level. The
-    /// branch is chosen by the slot being checked, upgradeItem.
+    /// Runs after CompleteUpgrade, so the pickup-time reduction is looked up at the new level, and
+    /// the other steps at the stage just finished, one below it. The branch is chosen by the slot
+    /// being checked, upgradeItem.
     /// </summary>
     void UpdateCarDetailOnUpgradeComplete(int carId)
     {
+        int stage = UpgradeData.GetUpgradeLevel(carId, upgradeItem) - 1;
         if (upgradeItem == 0)
         {
             float spd = DataStorage.GetCarMaxSpeed(carId);
-            float newSpd = spd + UpgradeData.GetSpeedUpgrade(carId, 0);
+            float newSpd = spd + UpgradeData.GetSpeedUpgrade(carId, stage);
             DataStorage.SetCarMaxSpeed(carId, newSpd);
 
             float carTime = DataStorage.GetCarMaxTime(carId);
@@ -264,11 +266,11 @@ public class UiManager : MonoBehaviour {
         else if (upgradeItem == 1)
         {
             float carGrip = DataStorage.GetCarMaxDistance(carId);
-            float grip = carGrip - UpgradeData.GetDistanceForBrackUpgrade(carId, 1);
+            float grip = carGrip - UpgradeData.GetDistanceForBrackUpgrade(carId, stage);
             DataStorage.SetCarMaxDistance(carId, grip);
 
             float carBrakeGrip = DataStorage.GetCarMaxwheelGrip(carId);
-            float brakeGrip = carBrakeGrip - UpgradeData.GetGripForBrackUpgrade(carId, 1);
+            float brakeGrip = carBrakeGrip - UpgradeData.GetGripForBrackUpgrade(carId, stage);
             DataStorage.SetCarMaxwheelGrip(carId, brakeGrip);
         }
         else if (upgradeItem == 2)
@@ -279,7 +281,7 @@ public class UiManager : MonoBehaviour {
             DataStorage.SetCarMaxTime(carId, time);
 
             float carBrakeGrip = DataStorage.GetCarMaxwheelGrip(carId);
-            float brakeGrip = carBrakeGrip - UpgradeData.GetGripForBrackUpgrade(carId, 2);
+            float brakeGrip = carBrakeGrip - UpgradeData.GetGripForWheelUpgrade(carId, stage);
             DataStorage.SetCarMaxwheelGrip(carId, brakeGrip);
         }
     }

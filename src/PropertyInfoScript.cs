@@ -40,8 +40,7 @@ public class PropertyInfoScript : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        // The car id is read once here, so UpdateProgressBars keeps using this car even after
-        // UpdateData shows another one.
+        // UpdateData reads the selected car again, so the bars follow the car the text shows.
         carId = DataStorage.GetUserSelectedCar();
         SetText(carId);
          UpdateProgressBars();
@@ -63,7 +62,9 @@ public class PropertyInfoScript : MonoBehaviour {
     }
 
     public void UpdateData() {
-        SetText(DataStorage.GetUserSelectedCar());
+        carId = DataStorage.GetUserSelectedCar();
+        SetText(carId);
+        UpdateProgressBars();
     }
 
     public void SetUpgradeSpeedDetail(float currentSpeed, float upgradeSpeed) {

@@ -155,16 +155,16 @@ public static class UpgradeData {
 
 	public static string kIsPartFullyUpgrade = "kIsPartFullyUpgrade";
 	/// <summary>
-	/// This flag is keyed by part only, so it is shared across all cars.
+	/// This flag is kept per part and car, as the part's level is.
 	/// </summary>
-	public static void SetPartAsFullyUpgrade(bool state,int partId)
+	public static void SetPartAsFullyUpgrade(bool state,int partId,int carId)
 	{
-		PlayerPrefs.SetInt (kIsPartFullyUpgrade + partId, state? 1:0);
+		PlayerPrefs.SetInt (kIsPartFullyUpgrade + partId+carId, state? 1:0);
 
 	}
-	public static bool IsPartFullyUpgrade(int partId)
+	public static bool IsPartFullyUpgrade(int partId,int carId)
 	{
-		return PlayerPrefs.GetInt (kIsPartFullyUpgrade + partId, 0) == 1? true : false;
+		return PlayerPrefs.GetInt (kIsPartFullyUpgrade + partId+carId, 0) == 1? true : false;
 	}
 
 

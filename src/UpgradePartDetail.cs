@@ -99,7 +99,7 @@ public class UpgradePartDetail : MonoBehaviour
     {
         EnableDisableImages();
         carId = DataStorage.GetUserSelectedCar();
-        if (UpgradeData.IsPartFullyUpgrade(UpgradeData.partId))
+        if (UpgradeData.IsPartFullyUpgrade(UpgradeData.partId, carId))
         {
             upgradeCompletePanel.SetActive(true);
         }
@@ -274,7 +274,7 @@ public class UpgradePartDetail : MonoBehaviour
             SetUpgradeDistanceDetail(carMaxStoppingDistance, stopDistanceOnUpgrade);
 
             float carMaxGrip = DataStorage.GetCarMaxwheelGrip(carId);
-            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForWheelUpgrade(carId, level);
+            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForBrackUpgrade(carId, level);
             SetUpgradeGrip(carMaxGrip, gripOnUpgrade);
 
             upgradeDetailArray[2] = stopDistanceOnUpgrade;
@@ -294,8 +294,7 @@ public class UpgradePartDetail : MonoBehaviour
             SetUpgradeTime(carMaxPickupTime, pickupTimeOnUpgrade);
 
             float carMaxGrip = DataStorage.GetCarMaxwheelGrip(carId);
-            // The grip lookup uses the constant 2 instead of level.
-            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForWheelUpgrade(carId, 2);
+            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForWheelUpgrade(carId, level);
             SetUpgradeGrip(carMaxGrip, gripOnUpgrade);
 
             upgradeDetailArray[1] = pickupTimeOnUpgrade;
@@ -430,7 +429,7 @@ public class UpgradePartDetail : MonoBehaviour
         CancelInvoke("SetTimer");
         // SetTimer is called by name, so renaming the method would silently stop the countdown.
         InvokeRepeating("SetTimer", 0f, 1f);
-        iUpgradePrice.text = UpgradeData.GetGoldForSkipUpgrade(carId, level, 0) + string.Empty;
+        iUpgradePrice.text = UpgradeData.GetGoldForSkipUpgrade(carId, level, UpgradeData.partId) + string.Empty;
     }
 
     void CompleteUpgrade()
@@ -447,11 +446,11 @@ public class UpgradePartDetail : MonoBehaviour
         }
         else
         {
-            if (!UpgradeData.IsPartFullyUpgrade(UpgradeData.partId))
+            if (!UpgradeData.IsPartFullyUpgrade(UpgradeData.partId, carId))
             {
                 UpgradeData.SetUpgradeLevel(carId, UpgradeData.partId, level + 1);
                 UpgradeData.SetTotalUpgradeLevel(carId, UpgradeData.GetTotalUpgradeLevel(carId) + 1);
-                UpgradeData.SetPartAsFullyUpgrade(true, UpgradeData.partId);
+                UpgradeData.SetPartAsFullyUpgrade(true, UpgradeData.partId, carId);
             }
         }
         runningUpgradePanel.SetActive(false);
@@ -465,7 +464,7 @@ public class UpgradePartDetail : MonoBehaviour
         PropertyInfoScript.instance.UpdateData();
         // The gold check is made before anything is deducted, so a player without enough gold only
         // sees the popup.
-        int goldNeededForCurrentInstantUpgrade = UpgradeData.GetGoldForSkipUpgrade(carId, level, 0);
+        int goldNeededForCurrentInstantUpgrade = UpgradeData.GetGoldForSkipUpgrade(carId, level, UpgradeData.partId);
         int gold = DataStorage.GetGold();
         int goldLeft = 0;
         if (goldNeededForCurrentInstantUpgrade <= gold)
@@ -493,9 +492,9 @@ public class UpgradePartDetail : MonoBehaviour
         if (UpgradeData.partId == 0)
         {
             float carMaxSpeed = DataStorage.GetCarMaxSpeed(carId);
-            float speedOnUpgrade = carMaxSpeed + UpgradeData.GetSpeedUpgrade(carId, 0);
-            // This adds to the stored value, so every completion stacks onto the stat saved by
-            // earlier upgrades.
+            float speedOnUpgrade = carMaxSpeed + UpgradeData.GetSpeedUpgrade(carId, level);
+            // This adds this stage's step to the stored value, so every completion stacks onto
+            // the stat saved by earlier upgrades.
             DataStorage.SetCarMaxSpeed(carId, speedOnUpgrade);
 
             float carMaxPickupTime = DataStorage.GetCarMaxTime(carId);
@@ -507,11 +506,11 @@ public class UpgradePartDetail : MonoBehaviour
         else if (UpgradeData.partId == 1)
         {
             float carMaxStoppingDistance = DataStorage.GetCarMaxDistance(carId);
-            float stopDistanceOnUpgrade = carMaxStoppingDistance - UpgradeData.GetDistanceForBrackUpgrade(carId, 1);
+            float stopDistanceOnUpgrade = carMaxStoppingDistance - UpgradeData.GetDistanceForBrackUpgrade(carId, level);
             DataStorage.SetCarMaxDistance(carId, stopDistanceOnUpgrade);
 
             float carMaxGrip = DataStorage.GetCarMaxwheelGrip(carId);
-            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForBrackUpgrade(carId, 1);
+            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForBrackUpgrade(carId, level);
             DataStorage.SetCarMaxwheelGrip(carId, gripOnUpgrade);
             UpgradeManager.instance.carDetailController.SetCurrentDetails();
         }
@@ -523,7 +522,7 @@ public class UpgradePartDetail : MonoBehaviour
             DataStorage.SetCarMaxTime(carId, pickupTimeOnUpgrade);
 
             float carMaxGrip = DataStorage.GetCarMaxwheelGrip(carId);
-            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForBrackUpgrade(carId, 2);
+            float gripOnUpgrade = carMaxGrip - UpgradeData.GetGripForWheelUpgrade(carId, level);
             DataStorage.SetCarMaxwheelGrip(carId, gripOnUpgrade);
             UpgradeManager.instance.carDetailController.SetCurrentDetails();
         }

@@ -20,7 +20,7 @@ public class UpgradeTimerData : MonoBehaviour
         carId = DataStorage.GetUserSelectedCar();
         level = UpgradeData.GetUpgradeLevel(carId, partIds);
 
-        if (UpgradeData.IsPartFullyUpgrade(partIds))
+        if (UpgradeData.IsPartFullyUpgrade(partIds, carId))
         {
             txtUpgradeTime.text = ("Fully Upgraded");
         }
@@ -45,7 +45,7 @@ public class UpgradeTimerData : MonoBehaviour
         }
         else
         {
-            UpgradeData.SetPartAsFullyUpgrade(true, partIds);
+            UpgradeData.SetPartAsFullyUpgrade(true, partIds, carId);
         }
     }
 

@@ -57,6 +57,7 @@ public class GarageTests : GameTest
     public void RunningServiceAndUpgradeTimersShowInCarSelectionWithTheirSkips()
     {
         OwnFirstCar();
+        float distance = DataStorage.GetCarMaxDistance(0);
         DataStorage.SetCarInService(true, 0);
         DataStorage.SetCarServicePer(0, 30f);
         DataStorage.SetServiceBeganDate(DateTime.Now.AddSeconds(-60).ToString(), 0);
@@ -71,6 +72,7 @@ public class GarageTests : GameTest
 
         Run("press SkipUpgrade", "press SkipService");
         Assert.Equal(1, UpgradeData.GetUpgradeLevel(0, 1));
+        Assert.Equal(distance - UpgradeData.GetDistanceForBrackUpgrade(0, 0), DataStorage.GetCarMaxDistance(0), 3);
         Assert.Equal(100f, DataStorage.GetCarServicePer(0));
         Assert.True(DataStorage.GetGold() < 10 - 1);
         Assert.False(Shown("ServiceRunning") || Shown("UpgradeRunning"));
@@ -123,6 +125,8 @@ public class GarageTests : GameTest
 
         Run("press Instant");
         Assert.Equal(2, UpgradeData.GetUpgradeLevel(0, 0));
+        Assert.Equal(155f + UpgradeData.GetSpeedUpgrade(0, 1), DataStorage.GetCarMaxSpeed(0));
+        Assert.Equal(DataStorage.GetCarMaxSpeed(0) / 400f, Find("Stats/imgCurentProgressSpeed").GetComponent<UnityEngine.UI.Image>().fillAmount);
         Assert.Equal(9, DataStorage.GetGold());
         Run("press Back");
         Assert.Equal("2 OF 4 UPGRADED ", TextOf("Engine/Stages"));
@@ -132,16 +136,42 @@ public class GarageTests : GameTest
     }
 
     [Fact]
-    public void TheLastEngineStageIsTheFourth()
+    public void BrakeAndTyreStagesShowApplyAndChargeTheirOwnStepsAndPrices()
     {
         OwnFirstCar();
+        OpenCarSelection();
+        float distance = DataStorage.GetCarMaxDistance(0), grip = DataStorage.GetCarMaxwheelGrip(0);
+        Run("press Upgrade", "wait 1", "press Brake");
+        Assert.Equal((grip - UpgradeData.GetGripForBrackUpgrade(0, 0)) + "g", TextOf("Stage1/txtUpgradeProgress1"));
+        Run("press Instant", "press Instant", "press Instant");
+        Assert.Equal(3, UpgradeData.GetUpgradeLevel(0, 1));
+        Assert.Equal(10 - 1 - 1 - 2, DataStorage.GetGold());
+        Assert.Equal(distance - UpgradeData.GetDistanceForBrackUpgrade(0, 0) - UpgradeData.GetDistanceForBrackUpgrade(0, 1) - UpgradeData.GetDistanceForBrackUpgrade(0, 2), DataStorage.GetCarMaxDistance(0), 3);
+        Assert.Equal(grip - UpgradeData.GetGripForBrackUpgrade(0, 0) - UpgradeData.GetGripForBrackUpgrade(0, 1) - UpgradeData.GetGripForBrackUpgrade(0, 2), DataStorage.GetCarMaxwheelGrip(0), 3);
+
+        grip = DataStorage.GetCarMaxwheelGrip(0);
+        Run("press Back", "press Tyre", "press Instant", "press Back", "press Tyre");
+        Assert.Equal(grip - UpgradeData.GetGripForWheelUpgrade(0, 0), DataStorage.GetCarMaxwheelGrip(0), 3);
+        Assert.Equal((DataStorage.GetCarMaxwheelGrip(0) - UpgradeData.GetGripForWheelUpgrade(0, 1)) + "g", TextOf("Stage2/txtUpgradeProgress1"));
+    }
+
+    [Fact]
+    public void TheLastEngineStageIsTheFourthForEachCar()
+    {
+        OwnFirstCar();
+        DataStorage.SetCarPurchased(true, 1);
+        DataStorage.SetCarDeliverd(true, 1);
         DataStorage.SetGold(100);
         OpenCarSelection();
         Run("press Upgrade", "wait 1", "press Engine", "press Instant", "press Instant", "press Instant");
-        Assert.False(UpgradeData.IsPartFullyUpgrade(0));
+        Assert.False(UpgradeData.IsPartFullyUpgrade(0, 0));
         Run("press Instant");
         Assert.Equal(4, UpgradeData.GetUpgradeLevel(0, 0));
-        Assert.True(UpgradeData.IsPartFullyUpgrade(0));
+        Assert.True(UpgradeData.IsPartFullyUpgrade(0, 0));
+
+        Run("press Back", "press Back", "wait 1", "press Next", "wait 1", "press Upgrade", "wait 1", "press Engine", "press Instant", "press Instant", "press Instant", "press Instant");
+        Assert.Equal(4, UpgradeData.GetUpgradeLevel(1, 0));
+        Assert.True(UpgradeData.IsPartFullyUpgrade(0, 1));
     }
 
     [Fact]

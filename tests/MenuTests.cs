@@ -142,7 +142,8 @@ public class MenuTests : GameTest
         Run("press InfoPopupContinue");
         Assert.Equal("Upgrade Complete", TextOf("InfoPopup/Title"));
         Assert.Equal(1, UpgradeData.GetUpgradeLevel(0, 2));
-        Assert.True(DataStorage.GetCarMaxSpeed(0) == speed && DataStorage.GetCarMaxwheelGrip(0) < grip);
+        Assert.Equal(speed, DataStorage.GetCarMaxSpeed(0));
+        Assert.Equal(grip - UpgradeData.GetGripForWheelUpgrade(0, 0), DataStorage.GetCarMaxwheelGrip(0), 3);
         Assert.StartsWith("Stage 1 Tyre R&D", TextOf("InfoPopup/Info"));
         Run("press InfoPopupContinue");
         Assert.False(Shown("InfoPopup"));
