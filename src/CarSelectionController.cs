@@ -143,6 +143,7 @@ public class CarSelectionController : MonoBehaviour {
 
 	public void UpdateCarOnServiceComplete ()
 	{
+		ServiceController.RepairCarDamage(DataStorage.GetUserSelectedCar());
 		DataStorage.SetCarInService(false, DataStorage.GetUserSelectedCar());
 		DataStorage.SetCarServicePer(DataStorage.GetUserSelectedCar(), 100.0f);
 	}
@@ -204,9 +205,9 @@ public class CarSelectionController : MonoBehaviour {
 	
 	public void SkipService()
 	{
-		// minutes is shared with the upgrade timer, so this price comes from whichever setter ran
-		// last.
-		int reqGold = minutes + 1;
+		// The price shown for the service: its own whole minutes left plus one (minutes is shared
+		// with the upgrade timer).
+		int reqGold = TimeSpan.FromSeconds(ServiceTime).Minutes + 1;
 		int pGold = DataStorage.GetGold();
 		int nGold = 0;
 

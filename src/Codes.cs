@@ -127,6 +127,7 @@ public class UiManager : MonoBehaviour {
                 if (currentDate > Constants.serviceTime[i] * 60)
                 {
                     DataStorage.SetCarInService(false, i);
+                    ServiceController.RepairCarDamage(i);
                     DataStorage.SetCarServicePer(i, 100.0f);
                     ActivateInfoPopup(true);
                     infoPopup.SetPopupDescription("Service Complete", "Service of " + CarData.GetCarName(i) + " is complete");

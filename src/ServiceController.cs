@@ -131,10 +131,11 @@ public class ServiceController : MonoBehaviour {
 			// Elapsed seconds since the stored begin date, both read as local time strings.
 			int totalSecondsDiff = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate (SystemTimeUtility.GetLocalTime (), DataStorage.GetServiceBeganDate (carId));
 			// Example: a 5 minute service allows 300 seconds; at 301 or more the car is marked
-			// done and set to 100 percent without running the countdown.
+			// done, repaired and set to 100 percent without running the countdown.
 			if (totalSecondsDiff > (Constants.serviceTime [carId] * 60)) {
 				DataStorage.SetCarInService (false, carId); 
 				DataStorage.SetTotalCarServiced ();
+				ServiceRepairCarDamageEffect ();
 				DataStorage.SetCarServicePer (carId, 100);
 				ActivatePopupMessgae(true);
 				EnableServiceButton (true);
@@ -268,9 +269,8 @@ public class ServiceController : MonoBehaviour {
 		int skipGold = minutes + 1;
 		int dGold = DataStorage.GetGold ();
 		int returnValues = 0;
-		// Strict comparison, so the player must hold more gold than the price, not just equal to
-		// it.
-		if (skipGold < dGold) {
+		// Gold equal to the price is enough, leaving zero.
+		if (skipGold <= dGold) {
 			returnValues = dGold - skipGold;
 			DataStorage.SetGold (returnValues);
 			DataStorage.SetCarInService (false, carId);
@@ -350,6 +350,20 @@ public class ServiceController : MonoBehaviour {
 
 		}
 		
+	}
+
+	/// <summary>
+	/// The same repair for a service that ends away from this screen, in car selection or on the
+	/// menu: it gives back what the damage effect took, once.
+	/// </summary>
+	public static void RepairCarDamage(int id){
+		if (DataStorage.GetCarServiceDamageFixed (id) == 1) {
+			DataStorage.SetCarMaxSpeed (id, DataStorage.GetCarMaxSpeed (id) + Constants.serviceCarMaxSpeedDiffrence [id]);
+			DataStorage.SetCarMaxDistance (id, DataStorage.GetCarMaxDistance (id) + Constants.serviceCarDistance [id]);
+			DataStorage.SetCarMaxTime (id, DataStorage.GetCarMaxTime (id) + Constants.serviceCarTime [id]);
+			DataStorage.SetCarMaxwheelGrip (id, DataStorage.GetCarMaxwheelGrip (id) + Constants.serviceCarWheelGrip [id]);
+			DataStorage.SetCarServiceDamageFixed (id, 0);
+		}
 	}
 
 	/// <summary>

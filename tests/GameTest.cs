@@ -82,6 +82,17 @@ public abstract class GameTest
         DataStorage.SetCarDeliverd(true, 0);
     }
 
+    /// <summary>A saved game whose car races have worn to 0 %, taking the stats that the damage effect takes.</summary>
+    protected static void WornOut(int carId)
+    {
+        DataStorage.SetCarServicePer(carId, 0f);
+        DataStorage.SetCarServiceDamageFixed(carId, 1);
+        DataStorage.SetCarMaxSpeed(carId, DataStorage.GetCarMaxSpeed(carId) - Constants.serviceCarMaxSpeedDiffrence[carId]);
+        DataStorage.SetCarMaxDistance(carId, DataStorage.GetCarMaxDistance(carId) - Constants.serviceCarDistance[carId]);
+        DataStorage.SetCarMaxTime(carId, DataStorage.GetCarMaxTime(carId) - Constants.serviceCarTime[carId]);
+        DataStorage.SetCarMaxwheelGrip(carId, DataStorage.GetCarMaxwheelGrip(carId) - Constants.serviceCarWheelGrip[carId]);
+    }
+
     /// <summary>From the menu to car selection, through the first cup level.</summary>
     protected void OpenCarSelection()
     {

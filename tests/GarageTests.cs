@@ -57,9 +57,9 @@ public class GarageTests : GameTest
     public void RunningServiceAndUpgradeTimersShowInCarSelectionWithTheirSkips()
     {
         OwnFirstCar();
-        float distance = DataStorage.GetCarMaxDistance(0);
+        float speed = DataStorage.GetCarMaxSpeed(0), distance = DataStorage.GetCarMaxDistance(0);
+        WornOut(0);
         DataStorage.SetCarInService(true, 0);
-        DataStorage.SetCarServicePer(0, 30f);
         DataStorage.SetServiceBeganDate(DateTime.Now.AddSeconds(-60).ToString(), 0);
         UpgradeData.SetPartInUpgrade(true, 1, 0, 0);
         UpgradeData.SetUpgradeBeganDate(1, 0, DateTime.Now.AddSeconds(-30).ToString());
@@ -74,7 +74,8 @@ public class GarageTests : GameTest
         Assert.Equal(1, UpgradeData.GetUpgradeLevel(0, 1));
         Assert.Equal(distance - UpgradeData.GetDistanceForBrackUpgrade(0, 0), DataStorage.GetCarMaxDistance(0), 3);
         Assert.Equal(100f, DataStorage.GetCarServicePer(0));
-        Assert.True(DataStorage.GetGold() < 10 - 1);
+        Assert.Equal(speed, DataStorage.GetCarMaxSpeed(0));
+        Assert.Equal(10 - 1 - 4, DataStorage.GetGold());
         Assert.False(Shown("ServiceRunning") || Shown("UpgradeRunning"));
     }
 
@@ -104,6 +105,14 @@ public class GarageTests : GameTest
         Run("press Back", "wait 1", "press Service", "wait 1", "press ServiceButton", "press SkipService");
         Assert.Equal(100f, DataStorage.GetCarServicePer(0));
         Assert.Equal(10 - 5, DataStorage.GetGold());
+
+        DataStorage.SetCarServicePer(0, 0f);
+        Run("press Back", "wait 1", "press Service", "wait 1", "press ServiceButton", "press Back", "wait 1");
+        Assert.Equal(151f - 20f, DataStorage.GetCarMaxSpeed(0));
+        DataStorage.SetServiceBeganDate(DateTime.Now.AddMinutes(-10).ToString(), 0);
+        Run("press Service", "wait 1");
+        Assert.Equal(100f, DataStorage.GetCarServicePer(0));
+        Assert.Equal(151f, DataStorage.GetCarMaxSpeed(0));
     }
 
     [Fact]

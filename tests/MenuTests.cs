@@ -129,8 +129,9 @@ public class MenuTests : GameTest
     public void AServiceAndAnUpgradeThatEndedWhileAwayAreReportedAndApplied()
     {
         string longAgo = DateTime.Now.AddHours(-2).ToString();
+        float speed1 = DataStorage.GetCarMaxSpeed(1);
+        WornOut(1);
         DataStorage.SetCarInService(true, 1);
-        DataStorage.SetCarServicePer(1, 40f);
         DataStorage.SetServiceBeganDate(longAgo, 1);
         UpgradeData.SetPartInUpgrade(true, 2, 0, 0);
         UpgradeData.SetUpgradeBeganDate(2, 0, longAgo);
@@ -139,6 +140,7 @@ public class MenuTests : GameTest
 
         Assert.Equal("Service Complete", TextOf("InfoPopup/Title"));
         Assert.Equal(100f, DataStorage.GetCarServicePer(1));
+        Assert.Equal(speed1, DataStorage.GetCarMaxSpeed(1));
         Run("press InfoPopupContinue");
         Assert.Equal("Upgrade Complete", TextOf("InfoPopup/Title"));
         Assert.Equal(1, UpgradeData.GetUpgradeLevel(0, 2));
