@@ -103,8 +103,8 @@ public class CarDeliveryController : MonoBehaviour
         {
             int elapsedSeconds = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(), DataStorage.GetCarDeliveryBeganDate(carId));
 
-            // Once the full time has passed, the countdown is not restarted, and completion is
-            // left to the stored delivered flag below.
+            // Once the full time has passed, the countdown is not restarted: the scene's
+            // CarSelectionController.SetCarDeliveryRunning completes the delivery at its start.
             if (elapsedSeconds <= Constants.deliveryTime[carId] * 60)
             {
                 DeliveryTime = Constants.deliveryTime[carId] * 60 - elapsedSeconds;
@@ -141,11 +141,12 @@ public class CarDeliveryController : MonoBehaviour
 
 
     /// <summary>
-    /// Same restore as OnEnable but without starting the repeating tick, so the shown time stays
-    /// fixed until the tick is started elsewhere.
+    /// Same restore as OnEnable for the car just browsed to: the tick of the car shown before
+    /// stops, and this car's runs on or completes.
     /// </summary>
     public void CheckDelivery()
     {
+        CancelInvoke("SetDeliveryTimer");
         carId = DataStorage.GetUserSelectedCar();
         if (!DataStorage.IsCarInDelivery(carId))
         {
@@ -161,7 +162,12 @@ public class CarDeliveryController : MonoBehaviour
             {
                 DeliveryTime = Constants.deliveryTime[carId] * 60 - elapsedSeconds;
                 StartDelivery();
+                InvokeRepeating("SetDeliveryTimer", 0, 1);
                 txtDeliveryTime.text = "DelIvering...";
+            }
+            else
+            {
+                CompleteDelivery();
             }
         }
 
@@ -208,8 +214,8 @@ public class CarDeliveryController : MonoBehaviour
     }
 
     /// <summary>
-    /// Acts only for a car neither purchased nor delivered. The button is disabled before the money
-    /// check and stays disabled even when funds are short.
+    /// Acts only for a car neither purchased nor delivered. The button is disabled once the money
+    /// is paid; when funds are short it stays on, to try again after a visit to the store.
     /// </summary>
     public void OnClickDelivery()
     {
@@ -220,13 +226,12 @@ public class CarDeliveryController : MonoBehaviour
         {
             if (DataStorage.GetCarDeliverd(carId) == false)
             {
-                EnableDeliveryButton(false);
-
                 int total = DataStorage.GetMoney();
                 int rem = 0;
 
                 if (carPrice <= total)
                 {
+                    EnableDeliveryButton(false);
                     // The delivery starts before the money is deducted; both happen only when the
                     // price is covered.
                     StartDelivery();
@@ -320,8 +325,9 @@ public class CarDeliveryController : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs from the countdown passing zero or from a paid skip; it stops the tick, marks the car
-    /// delivered and purchased, and raises the delivered total.
+    /// Runs from the countdown passing zero, for a delivery found to have run out, or from a paid
+    /// skip; it stops the tick, marks the car delivered and purchased, and raises the delivered
+    /// total.
     /// </summary>
     public void CompleteDelivery()
     {
@@ -336,9 +342,7 @@ public class CarDeliveryController : MonoBehaviour
 
         carSelectionController.PurchaseCarPopUpPanel.SetActive(true);
         carSelectionController.PurchaseCarPopUpPanel.GetComponent<PurchaseCarPanelScript>().DeliverCarPopUp();
-        // Marks the currently selected car as purchased, which differs from carId if the selection
-        // changed.
-        DataStorage.SetCarPurchased(true, DataStorage.GetUserSelectedCar());
+        DataStorage.SetCarPurchased(true, carId);
 
         deleverCarPanel.SetActive(false);
 

@@ -48,9 +48,28 @@ public class GarageTests : GameTest
         Assert.Equal("Not Enough Money!", TextOf("NotEnoughPopup/Title"));
 
         DataStorage.SetMoney(60000);
-        Run("press NotEnoughCancel", "press Cancel", "press Back", "wait 1", "press Level1", "wait 1", "press BuyNow", "press Buy", "press SkipDelivery");
+        Run("press NotEnoughCancel", "press Buy", "press SkipDelivery");
         Assert.Equal(10 - 10, DataStorage.GetGold());
         Assert.True(DataStorage.GetCarDeliverd(1));
+    }
+
+    [Fact]
+    public void ADeliveryGoesOnForItsOwnCarWhileAnotherIsShownAndEndsWhenItIsShownAgain()
+    {
+        OpenCarSelection();
+        Run("press BuyNow", "press Buy", "press Next", "wait 1", "wait 300");
+        Assert.False(DataStorage.GetCarPurchased(1) || DataStorage.GetCarDeliverd(1));
+
+        Run("press Previous", "wait 1");
+        string shown = TextOf("DeliveryTime");
+        Run("wait 5");
+        Assert.NotEqual(shown, TextOf("DeliveryTime"));
+
+        DataStorage.SetCarDeliveryBeganDate(DateTime.Now.AddMinutes(-10).ToString(), 0);
+        Run("press Next", "wait 1", "press Previous", "wait 1");
+        Assert.True(DataStorage.GetCarDeliverd(0) && DataStorage.GetCarPurchased(0));
+        Assert.False(DataStorage.IsCarInDelivery(0));
+        Assert.Equal("CAR DELIVERD", TextOf("PurchasePopup/Title"));
     }
 
     [Fact]
