@@ -255,14 +255,13 @@ public class CarSelectionCamera : MonoBehaviour {
 	public void OnGoButtonClicked()
 	{
         PlayButtonClickSound();
-        // Blocks swipes while a scene loads.
-        isMoving = true;
         // Only a delivered car starts a race. For each track the mode flags are tested in order,
-        // and the first one set picks the scene.
+        // and the first one set picks the scene; isMoving then blocks swipes while it loads.
         if (DataStorage.GetCarDeliverd(DataStorage.GetUserSelectedCar()))
         {
             if (DataStorage.GetCurrentTrack() == 1)
             {
+                isMoving = true;
                 DataStorage.SetSceneLoadFromCarSelection(false);
                 showFadePanel();
                 if(Globals.cupRound)
@@ -289,6 +288,7 @@ public class CarSelectionCamera : MonoBehaviour {
             }
             else if (DataStorage.GetCurrentTrack() == 2)
             {
+                isMoving = true;
                 DataStorage.SetSceneLoadFromCarSelection(false);
                 showFadePanel();
                 if(Globals.cupRound)
@@ -317,6 +317,7 @@ public class CarSelectionCamera : MonoBehaviour {
             }
             else if (DataStorage.GetCurrentTrack() == 3)
             {
+                isMoving = true;
                 DataStorage.SetSceneLoadFromCarSelection(false);
                 
                 showFadePanel();
