@@ -297,6 +297,8 @@ public class CarCustomization : MonoBehaviour
 
     /// <summary>
     /// Saves the current paint and rim so backing out of an unbought preview can restore them.
+    /// selectedRimId, shared by both grids, starts from the car's own choice, so backing out
+    /// without picking keeps it.
     /// </summary>
     public void OnCLickPaint()
     {
@@ -306,6 +308,7 @@ public class CarCustomization : MonoBehaviour
         ActivateColorPattern(true);
         prevColorId = CarData.GetCarPaintId(carId);
         prevRimId = CarData.GetCarRimId(carId);
+        selectedRimId = prevColorId;
     }
     public void OnCLickRim()
     {
@@ -314,6 +317,7 @@ public class CarCustomization : MonoBehaviour
         ActivateRimPanel(true);
         ActivateRimPattern(true);
         prevRimId = CarData.GetCarRimId(carId);
+        selectedRimId = prevRimId;
     }
 
     /// <summary>

@@ -224,6 +224,10 @@ public class GarageTests : GameTest
         Run("key Escape", "wait 1", "press Customize", "wait 10");
         Assert.Equal(CarData.GetCarButtonColour(2, 0).ToString(), Find("Car0/Body").GetComponent<MeshRenderer>().material.color.ToString());
         Assert.True(Shown("Car0/RimSet4") && !Shown("Car0/OfficialRimSet"));
+
+        CustomizationData.SetRimAsPurchased(true, 0, 2);
+        Run("press Paint", "press MorePaints", "press Paint2", "key Escape", "key Escape", "press Rims", "press MoreRims", "key Escape");
+        Assert.Equal(4, CarData.GetCarRimId(0));
     }
 
     [Fact]
