@@ -71,7 +71,7 @@ public static partial class Scenes
             letter.gameObject.AddComponent<TitleChar>();
             return letter;
         }).ToArray();
-        title.titleCahrPositions = Enumerable.Range(0, 8).Select(i => Obj("TitleLetterPlace" + i, title.titleImage, new Vector3(i * 60 - 210, 300, 0)).transform).ToArray();
+        title.titleCahrPositions = Enumerable.Range(0, 8).Select(i => Obj("TitleLetterPlace" + i, title.titleImage, new Vector3(i * 0.6f - 2.1f, 3f, 0)).transform).ToArray();
         title.leftLight = Make<Image>("LeftHeadlight", ui.homePanel, false).gameObject;
         title.rightLight = Make<Image>("RightHeadlight", ui.homePanel, false).gameObject;
         Button(Obj("Play", ui.homePanel), ui.OnHomeToPlayAnim);

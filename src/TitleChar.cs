@@ -44,12 +44,12 @@ public class TitleChar : MonoBehaviour
     {
         //position
         transform.localPosition = Vector2.SmoothDamp(transform.localPosition, fromPos, ref charVelocity,
-            speed, 10f, 10f);
+            speed, 10f, Time.deltaTime);
 
         //scale
         transform.localScale = Vector2.SmoothDamp(transform.localScale, fromScale, ref charScaleVel,
-           speed, 10f, 10f);
-        newAlpha = Mathf.SmoothDamp(spriteRenderer.color.a, fromAlpha, ref alphaVel, speed, 10f, 10f);
+           speed, 10f, Time.deltaTime);
+        newAlpha = Mathf.SmoothDamp(spriteRenderer.color.a, fromAlpha, ref alphaVel, speed, 10f, Time.deltaTime);
         spriteRenderer.color = new Color(1, 1, 1, newAlpha);
     }
 

@@ -40,9 +40,12 @@ public class MenuTests : GameTest
         Assert.True(Shown("TitleLetter1"));
         Assert.False(Shown("TitleLetter7"));
         Assert.False(Shown("LeftHeadlight"));
+        Func<int, float> gap = i => Vector3.Distance(Find("TitleLetter" + i).transform.localPosition, Find("TitleLetterPlace" + i).transform.localPosition);
+        Assert.InRange(gap(2), 0.5f, 3f);
         Run("wait 3");
         Assert.True(Shown("TitleLetter7"));
         Assert.True(Shown("LeftHeadlight"));
+        Assert.InRange(gap(7), 0f, 0.01f);
     }
 
     [Fact]
