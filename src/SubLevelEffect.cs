@@ -16,7 +16,7 @@ public class SubLevelEffect : MonoBehaviour
 	void Update () {
 		
 	}
-	void OnMouseMove () {
+	void OnMouseDown () {
 		Debug.Log ("Mouse Moving");
 		bgImage.sprite = pressedSprite;
 	}
