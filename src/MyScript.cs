@@ -23,7 +23,9 @@ public class MyScript : MonoBehaviour
             Vector2 v2Pos = new Vector2(this.transform.position.x, this.transform.position.y);
             touch1 = Input.GetTouch(0).position - v2Pos;
             touch2 = Input.GetTouch(1).position - v2Pos;
-            zoomCenter = (touch1 + touch2) / 2;
+            // The world point under the middle of the two fingers, at the camera's own depth.
+            zoomCenter = GetComponent<Camera>().ScreenToWorldPoint((Input.GetTouch(0).position + Input.GetTouch(1).position) / 2);
+            zoomCenter.z = transform.position.z;
 
             // Find the difference in the distances between each frame.
             float zoomDistance = Vector2.Distance(touch1, touch2);
@@ -39,8 +41,7 @@ public class MyScript : MonoBehaviour
                 if (zoomDistance > lastZoomDistance && GetComponent<Camera>().orthographicSize + zoomSpeed <= maxZoomOut)
                 {
                     GetComponent<Camera>().orthographicSize = GetComponent<Camera>().orthographicSize + zoomSpeed;
-                    // Each step moves the camera a Time.deltaTime fraction toward zoomCenter,
-                    // which is built from screen positions minus the camera position.
+                    // Each step moves the camera a Time.deltaTime fraction toward zoomCenter.
                     transform.position = Vector3.Lerp(transform.position, zoomCenter, Time.deltaTime);
                 }
 

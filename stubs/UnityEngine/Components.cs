@@ -18,6 +18,15 @@ namespace UnityEngine
         public float fieldOfView = 60f;
         public float orthographicSize = 5f;
 
+        /// <summary>The world point shown at a screen pixel, position.z in front of the camera, for
+        /// an orthographic view: orthographicSize is half the screen's height in world units.</summary>
+        public Vector3 ScreenToWorldPoint(Vector3 position)
+        {
+            float unit = orthographicSize * 2f / Screen.height;
+            return transform.position + transform.right * ((position.x - Screen.width / 2f) * unit)
+                + transform.up * ((position.y - Screen.height / 2f) * unit) + transform.forward * position.z;
+        }
+
         /// <summary>The first enabled camera tagged MainCamera in the loaded scene.</summary>
         public static Camera main
         {
