@@ -806,11 +806,13 @@ public static class DataStorage{
     public static void UnlockRound(bool state, CITIES cityId, 
         ROUNDS roundId)
     {
+        // Only a round that this call newly unlocks raises the total, up to its cap of 3.
+        if (state && !IsRoundUnlocked(cityId, roundId))
+        {
+            SetTotalRoundsUnlocked();
+        }
         PlayerPrefs.SetInt(kIsRoundUnlocked + cityId + roundId,
             (state) ? 1 : 0);
-        // This runs on every call, whatever state is and even if this round was already unlocked,
-        // so the total rises each time until it reaches its cap of 3.
-        SetTotalRoundsUnlocked();
     }
 
     /// <summary>

@@ -24,12 +24,14 @@ public class DataRulesTests
     }
 
     [Fact]
-    public void EveryRoundUnlockCountsUpToThree()
+    public void EachRoundNewlyUnlockedCountsOnceUpToThree()
     {
         for (int i = 0; i < 6; i++) DataStorage.UnlockRound(true, CITIES.MUMBAI, ROUNDS.CUP_ROUND);
 
         Assert.True(DataStorage.IsRoundUnlocked(CITIES.MUMBAI, ROUNDS.CUP_ROUND));
         Assert.False(DataStorage.IsRoundUnlocked(CITIES.DUBAI, ROUNDS.CUP_ROUND));
+        Assert.Equal(0, DataStorage.GetTotalRoundsUnlocked());
+        foreach (ROUNDS round in System.Enum.GetValues(typeof(ROUNDS))) DataStorage.UnlockRound(true, CITIES.LA, round);
         Assert.Equal(3, DataStorage.GetTotalRoundsUnlocked());
     }
 
