@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Garage jobs G1 to G7, through the start and the same buttons.</summary>
+/// <summary>Garage jobs, through the start and the same buttons.</summary>
 public class GarageTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Main menu jobs M1 to M7, through the start and the same buttons.</summary>
+/// <summary>Main menu jobs, through the start and the same buttons.</summary>
 public class MenuTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>X1 and X2: the public calls that no scene of the game holds, driven as a caller would.</summary>
+/// <summary>The public calls that no scene of the game holds (leaderboard, missions), driven as a caller would.</summary>
 public class OtherCallsTests : GameTest
 {
     [Fact]

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Race jobs R1 to R5 and the results jobs O1 and O2, through the start and the same input.</summary>
+/// <summary>Race and results jobs, through the start and the same input.</summary>
 public class RaceTests : GameTest
 {
     /// <summary>A player with the first car and every Mumbai round open goes from the menu to a
