@@ -100,7 +100,7 @@ public class PropertyInfoScript : MonoBehaviour {
     public void  UpdateProgressBars() {
         float currentSpeed = DataStorage.GetCarMaxSpeed(carId);
 
-        int part = UpgradeData.GetUpgradeLevel(carId, UpgradeData.partId);
+        int selectedPartLevel = UpgradeData.GetUpgradeLevel(carId, UpgradeData.partId);
 
         // Part id 2 is passed for every stat here, while the level read just above uses
         // UpgradeData.partId and is not used.

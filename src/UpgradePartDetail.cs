@@ -119,13 +119,13 @@ public class UpgradePartDetail : MonoBehaviour
                     upgradePanel.SetActive(false);
                     // Seconds elapsed since the upgrade began, measured against local time, so
                     // changing the device clock shifts the result.
-                    int i = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(), UpgradeData.GetUpgradeBeganDate(UpgradeData.partId, DataStorage.GetUserSelectedCar()));
+                    int elapsedSeconds = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(), UpgradeData.GetUpgradeBeganDate(UpgradeData.partId, DataStorage.GetUserSelectedCar()));
                     // The stored upgrade time is in minutes; for example 5 becomes 300 seconds.
-                    int j = UpgradeData.GetTimeForUpgrade(carId, level, UpgradeData.partId) * 60;
+                    int upgradeSeconds = UpgradeData.GetTimeForUpgrade(carId, level, UpgradeData.partId) * 60;
 
                     // The timer may have run out while the screen was closed, so the upgrade
                     // finishes here instead of resuming the countdown.
-                    if (i > j)
+                    if (elapsedSeconds > upgradeSeconds)
                     {
                         CompleteUpgrade();
                         UpdateCarDetailOnUpgradeComplete();
@@ -136,8 +136,8 @@ public class UpgradePartDetail : MonoBehaviour
                         upgradeCompletePanel.SetActive(false);
                         // reqTime must be set before UpgradeTime, because the setter uses it to
                         // compute the progress bar fill.
-                        reqTime = j;
-                        UpgradeTime = j - i;
+                        reqTime = upgradeSeconds;
+                        UpgradeTime = upgradeSeconds - elapsedSeconds;
                         StartUpgrade();
                     }
                 }
