@@ -70,31 +70,31 @@ public class PropertyInfoScript : MonoBehaviour {
     public void SetUpgradeSpeedDetail(float currentSpeed, float upgradeSpeed) {
         // Speed fills against a ceiling of 400, so 200 mph fills half the bar; values above 400
         // clamp to full.
-        imgCurentProgressSpeed.fillAmount = currentSpeed / 400f;
-        imgUpgradeProgressSpeed.fillAmount = upgradeSpeed / 400f;
+        imgCurentProgressSpeed.fillAmount = currentSpeed / UpgradeData.CAR_MAX_SPEED;
+        imgUpgradeProgressSpeed.fillAmount = upgradeSpeed / UpgradeData.CAR_MAX_SPEED;
     }
 
     public void SetUpgradeTime(float currentTime, float upgradeTime) {
          // Lower time is better, so the bar fills as time drops below 10: 4 s gives (10 - 4) / 10
          // = 0.6.
-         imgCurentProgressTime.fillAmount = (10f - currentTime) / 10f;
-        imgUpgradeProgressTime.fillAmount = (10f - upgradeTime) / 10f;
+         imgCurentProgressTime.fillAmount = (UpgradeData.CAR_PICKUP_MAX - currentTime) / UpgradeData.CAR_PICKUP_MAX;
+        imgUpgradeProgressTime.fillAmount = (UpgradeData.CAR_PICKUP_MAX - upgradeTime) / UpgradeData.CAR_PICKUP_MAX;
     }
 
     public void SetUpgradeDistanceDetail(float currentDistance, float upgradeDistance) {
 
         // Lower distance is better, filled against 170: 85 ft gives half a bar.
-        imgCurentProgressDistance.fillAmount = (170f - currentDistance) / 170f;
-        imgUpgradeProgressDistance.fillAmount = (170f - upgradeDistance) / 170f;
+        imgCurentProgressDistance.fillAmount = (UpgradeData.CAR_DISTANCE_MAX - currentDistance) / UpgradeData.CAR_DISTANCE_MAX;
+        imgUpgradeProgressDistance.fillAmount = (UpgradeData.CAR_DISTANCE_MAX - upgradeDistance) / UpgradeData.CAR_DISTANCE_MAX;
 
     }
 
     public void SetUpgradeGrip(float currentGrip, float upgradeGrip) {
 
         // Grip is filled inversely against 4, so 1 g gives 0.75.
-        imgCurentProgressGrip.fillAmount = (4f - currentGrip) / 4f;
+        imgCurentProgressGrip.fillAmount = (UpgradeData.CAR_GRIP_MAX - currentGrip) / UpgradeData.CAR_GRIP_MAX;
 
-        imgUpgradeProgressGrip.fillAmount = (4f - upgradeGrip) / 4f;
+        imgUpgradeProgressGrip.fillAmount = (UpgradeData.CAR_GRIP_MAX - upgradeGrip) / UpgradeData.CAR_GRIP_MAX;
     }
 
     public void  UpdateProgressBars() {

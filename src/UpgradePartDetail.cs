@@ -238,8 +238,8 @@ public class UpgradePartDetail : MonoBehaviour
         // part overwrites only the slots it affects.
         upgradeDetailArray = new float[4];
         upgradeDetailArray[0] = 0f;
-        upgradeDetailArray[1] = 10f;
-        upgradeDetailArray[2] = 170f;
+        upgradeDetailArray[1] = UpgradeData.CAR_PICKUP_MAX;
+        upgradeDetailArray[2] = UpgradeData.CAR_DISTANCE_MAX;
         upgradeDetailArray[3] = 0f;
     }
 
@@ -335,8 +335,8 @@ public class UpgradePartDetail : MonoBehaviour
         txtUpgradeProgress1.text = string.Empty + upgradeSpeed + "mph";
         // Bars are scaled against a 400 mph ceiling; a speed above 400 is clamped by
         // Image.fillAmount to a full bar.
-        imgCurentProgress1.fillAmount = (currentSpeed / 400f);
-        imgUpgradeProgress1.fillAmount = (upgradeSpeed / 400f);
+        imgCurentProgress1.fillAmount = (currentSpeed / UpgradeData.CAR_MAX_SPEED);
+        imgUpgradeProgress1.fillAmount = (upgradeSpeed / UpgradeData.CAR_MAX_SPEED);
 
         float xPos = GetFillAmountPositionX(imgCurentProgress1.fillAmount, pos1.anchoredPosition.x, pos2.anchoredPosition.x);
         finalPos1.SetPositionX(xPos);
@@ -348,8 +348,8 @@ public class UpgradePartDetail : MonoBehaviour
         txtUpgradeProgress2.text = string.Empty + upgradeTime + "s";
         // A smaller time fills more of the bar; for example 4 s gives (10-4)/10 = 0.6. Times of 10
         // s or more show an empty bar.
-        imgCurentProgress2.fillAmount = (10f - currentTime) / 10f;
-        imgUpgradeProgress2.fillAmount = (10f - upgradeTime) / 10f;
+        imgCurentProgress2.fillAmount = (UpgradeData.CAR_PICKUP_MAX - currentTime) / UpgradeData.CAR_PICKUP_MAX;
+        imgUpgradeProgress2.fillAmount = (UpgradeData.CAR_PICKUP_MAX - upgradeTime) / UpgradeData.CAR_PICKUP_MAX;
 
         float xPos = GetFillAmountPositionX(imgCurentProgress2.fillAmount, pos1.anchoredPosition.x, pos2.anchoredPosition.x);
         finalPos2.SetPositionX(xPos);
@@ -361,8 +361,8 @@ public class UpgradePartDetail : MonoBehaviour
         txtUpgradeProgress2.text = string.Empty + upgradeDistance + "ft";
         // A shorter distance fills more of the bar; for example 85 ft gives 0.5 of the 170 ft
         // range.
-        imgCurentProgress2.fillAmount = (170f - currentDistance) / 170f;
-        imgUpgradeProgress2.fillAmount = (170f - upgradeDistance) / 170f;
+        imgCurentProgress2.fillAmount = (UpgradeData.CAR_DISTANCE_MAX - currentDistance) / UpgradeData.CAR_DISTANCE_MAX;
+        imgUpgradeProgress2.fillAmount = (UpgradeData.CAR_DISTANCE_MAX - upgradeDistance) / UpgradeData.CAR_DISTANCE_MAX;
 
         float xPos = GetFillAmountPositionX(imgCurentProgress2.fillAmount, pos1.anchoredPosition.x, pos2.anchoredPosition.x);
         finalPos2.SetPositionX(xPos);
@@ -373,8 +373,8 @@ public class UpgradePartDetail : MonoBehaviour
         txtCurentProgress1.text = string.Empty + currentGrip + "g";
         txtUpgradeProgress1.text = string.Empty + upgradeGrip + "g";
         // The same inverse scale as the other bars, with 4 g giving an empty bar.
-        imgCurentProgress1.fillAmount = (4f - currentGrip) / 4f;
-        imgUpgradeProgress1.fillAmount = (4f - upgradeGrip) / 4f;
+        imgCurentProgress1.fillAmount = (UpgradeData.CAR_GRIP_MAX - currentGrip) / UpgradeData.CAR_GRIP_MAX;
+        imgUpgradeProgress1.fillAmount = (UpgradeData.CAR_GRIP_MAX - upgradeGrip) / UpgradeData.CAR_GRIP_MAX;
 
         float xPos = GetFillAmountPositionX(imgCurentProgress1.fillAmount, pos1.anchoredPosition.x, pos2.anchoredPosition.x);
         finalPos1.SetPositionX(xPos);
