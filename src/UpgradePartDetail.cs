@@ -323,10 +323,8 @@ public class UpgradePartDetail : MonoBehaviour
     /// </summary>
     private float GetFillAmountPositionX(float fillAmount, float pos1X, float pos2X)
     {
-        float position = 0;
         float diff = pos2X - pos1X;
-        position = pos1X + (fillAmount * diff);
-        return position;
+        return pos1X + (fillAmount * diff);
     }
 
     public void SetUpgradeSpeedDetail(float currentSpeed, float upgradeSpeed)
