@@ -35,7 +35,7 @@ public class AICarManager : MonoBehaviour
 	private float aiCarSpeed;
 
 	int elimatedCounter;
-	int elimatedCtr;
+	int eliminatedIndex;
 	bool isAiEliminaed=true;
 
 
@@ -147,18 +147,18 @@ public class AICarManager : MonoBehaviour
 	public void CreateAiCar(Transform position, int randomNo,int posNo)
 	{
 		// Spawns at slot posNo, so aiCarPositionsList needs at least as many slots as AI cars.
-		GameObject gmObj = Instantiate (aiCarPrefabsMainList[randomNo], aiCarPositionsList [posNo].transform.position, aiCarPositionsList [posNo].transform.rotation) as GameObject;	
-		aiCarPrefabsList.Add (gmObj);
-		rankManager.Add (gmObj);
-		gmObj.GetComponent<CarAiScript> ().waypointContainer = waypointsLeft [DataStorage.GetCurrentTrack () - 1];
-		gmObj.GetComponent<CarAiScript> ().waypointContainer1 = waypointsRight [DataStorage.GetCurrentTrack () - 1];
+		GameObject aiCar = Instantiate (aiCarPrefabsMainList[randomNo], aiCarPositionsList [posNo].transform.position, aiCarPositionsList [posNo].transform.rotation) as GameObject;	
+		aiCarPrefabsList.Add (aiCar);
+		rankManager.Add (aiCar);
+		aiCar.GetComponent<CarAiScript> ().waypointContainer = waypointsLeft [DataStorage.GetCurrentTrack () - 1];
+		aiCar.GetComponent<CarAiScript> ().waypointContainer1 = waypointsRight [DataStorage.GetCurrentTrack () - 1];
 		// Slots 1, 3 and 4 take the right-hand line; other slots keep the prefab's isLeftWay
 		// value.
 		if(posNo==1||posNo==3||posNo==4)
 		{
-			gmObj.GetComponent<CarAiScript> ().isLeftWay=false;
+			aiCar.GetComponent<CarAiScript> ().isLeftWay=false;
 		}
-		gmObj.transform.parent=aiCarPositionsList [posNo].parent;
+		aiCar.transform.parent=aiCarPositionsList [posNo].parent;
 
 	}
 
@@ -183,13 +183,13 @@ public class AICarManager : MonoBehaviour
 		}
 		for (int i = 0; i < rankManager.Count; i++) {
 			for (int j = i + 1; j < rankManager.Count; j++) {
-				GameObject obj;
+				GameObject car;
 				// Swaps when car i has passed no more waypoints and no more laps than car j and
 				// its closestObjectDist is smaller.
 				if (rankManager [i].gameObject!=null && rankManager [i].gameObject.GetComponent<CarAiScript> ().totalWaypointPassed <= rankManager [j].gameObject.GetComponent<CarAiScript> ().totalWaypointPassed && rankManager [i].gameObject.GetComponent<CarAiScript> ().completedLaps <= rankManager [j].gameObject.GetComponent<CarAiScript> ().completedLaps && rankManager [i].gameObject.GetComponent<CarAiScript> ().closestObjectDist < rankManager [j].gameObject.GetComponent<CarAiScript> ().closestObjectDist) {
-					obj = rankManager [i];
+					car = rankManager [i];
 					rankManager [i] = rankManager [j];
-					rankManager [j] = obj;
+					rankManager [j] = car;
 				}
 
 			}
@@ -279,12 +279,12 @@ public class AICarManager : MonoBehaviour
 			Globals.eliminationRound = false;
 		} else if (!rankManager [rankManager.Count-1].gameObject.GetComponent<CarAiScript> ().isEliminated) {
 			// The last car's name is the one drawn at the start for its place in aiCarPrefabsList.
-			elimatedCtr = Globals.elemintadAiList.IndexOf (Globals.playersNamesIdList [aiCarPrefabsList.IndexOf (rankManager [rankManager.Count-1])]);
-			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().eliminationMsgObject.text =""+PlayerNames.GetAIName (Globals.elemintadAiList[elimatedCtr])+"  Is Eliminated";
+			eliminatedIndex = Globals.elemintadAiList.IndexOf (Globals.playersNamesIdList [aiCarPrefabsList.IndexOf (rankManager [rankManager.Count-1])]);
+			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().eliminationMsgObject.text =""+PlayerNames.GetAIName (Globals.elemintadAiList[eliminatedIndex])+"  Is Eliminated";
 			rankManager [rankManager.Count-1].gameObject.GetComponent<CarAiScript> ().isEliminated = true;
 			rankManager [rankManager.Count-1].gameObject.SetActive(false);
 			rankManager.RemoveAt (rankManager.Count-1);
-			Globals.elemintadAiList.RemoveAt (elimatedCtr);
+			Globals.elemintadAiList.RemoveAt (eliminatedIndex);
 			elimatedCounter++;
 			Globals.eleminationCounter = elimatedCounter;
 			 isAiEliminaed=false;

@@ -327,7 +327,7 @@ public class CarAiScript : MonoBehaviour
         // The target is moved to the car's own height before converting to local space, so slopes
         // do not change the steer ratio. Local x is the sideways offset and local z the forward
         // offset.
-        Vector3 speat = transform.InverseTransformPoint(new Vector3(waypoints[currentWaypoint].position.x, transform.position.y, waypoints[currentWaypoint].position.z));
+        Vector3 relative = transform.InverseTransformPoint(new Vector3(waypoints[currentWaypoint].position.x, transform.position.y, waypoints[currentWaypoint].position.z));
         if (!rccCarControllerV2.reversing)
         {
             if (rccCarControllerV2.speed > 5)
@@ -335,7 +335,7 @@ public class CarAiScript : MonoBehaviour
                 // x / magnitude is the sine of the angle to the target and lies in -1..1, so the
                 // steer value lies in -2..2 and the clamp to ±5 never bites. A point 10 left and
                 // 10 ahead gives about -1.41.
-                inputSteer = Mathf.Clamp(speat.x * 2 / speat.magnitude, -5, 5);
+                inputSteer = Mathf.Clamp(relative.x * 2 / relative.magnitude, -5, 5);
             }
         }
         else
@@ -374,7 +374,7 @@ public class CarAiScript : MonoBehaviour
             {
                 if (Mathf.Abs(inputSteer) < 0.7f)
                 {
-                    inputTorque = speat.z / speat.magnitude;
+                    inputTorque = relative.z / relative.magnitude;
                 }
             }
             else
@@ -391,7 +391,7 @@ public class CarAiScript : MonoBehaviour
             {
                 if (Mathf.Abs(inputSteer) < 0.7f)
                 {
-                    inputTorque = speat.z / speat.magnitude;
+                    inputTorque = relative.z / relative.magnitude;
                 }
 
             }
@@ -403,7 +403,7 @@ public class CarAiScript : MonoBehaviour
 
         // A waypoint counts as reached within 20 units. totalWaypointPassed never wraps, so it
         // grows across laps and the finish-line checks rely on that.
-        if (speat.magnitude < 20)
+        if (relative.magnitude < 20)
         {
             currentWaypoint++;
             totalWaypointPassed++;
@@ -801,11 +801,11 @@ public class CarAiScript : MonoBehaviour
                             // gets 2 times the index added.
                             for (int i = (rankOfPlayer + 1); i < AICarManager.instance.rankManager.Count; i++)
                             {
-                                string tempo = string.Format("{0:00}:{1:00}:{2:00}", 0, minutes, (int)seconds);
-                                float secf = fraction + (i * 2);
-                                DateTime ti = SystemTimeUtility.GetDateFromString(tempo);
-                                ti = ti.AddSeconds(i * 2);
-                                AICarManager.instance.listForTimerText[i].gameObject.GetComponent<Text>().text = string.Format("{0:00}:{1:00}.{2:000}", ti.Minute, ti.Second, secf);
+                                string playerTimeText = string.Format("{0:00}:{1:00}:{2:00}", 0, minutes, (int)seconds);
+                                float rankFraction = fraction + (i * 2);
+                                DateTime rankTime = SystemTimeUtility.GetDateFromString(playerTimeText);
+                                rankTime = rankTime.AddSeconds(i * 2);
+                                AICarManager.instance.listForTimerText[i].gameObject.GetComponent<Text>().text = string.Format("{0:00}:{1:00}.{2:000}", rankTime.Minute, rankTime.Second, rankFraction);
                             }
 
                             if (Globals.cupRound)
@@ -1009,10 +1009,10 @@ public class CarAiScript : MonoBehaviour
         }
         else
         {
-            float crsPer = DataStorage.GetCarServicePer(carId);
-            if (crsPer >= percent)
+            float servicePer = DataStorage.GetCarServicePer(carId);
+            if (servicePer >= percent)
             {
-                DataStorage.SetCarServicePer(carId, crsPer - percent);
+                DataStorage.SetCarServicePer(carId, servicePer - percent);
             }
             else
             {
@@ -1597,12 +1597,12 @@ public class CarAiScript : MonoBehaviour
     {
         // Hours roll over past 24 because only the hours part is printed, not the total.
         TimeSpan timeSpan = TimeSpan.FromSeconds(DataStorage.GetTotalSeconds());
-        string str = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}",
+        string totalPlayTime = string.Format("{0:D2}:{1:D2}:{2:D2}.{3:D3}",
             timeSpan.Hours,
             timeSpan.Minutes,
             timeSpan.Seconds,
             timeSpan.Milliseconds);
-        Statistics.SetTotalGamePlayTime(str);
+        Statistics.SetTotalGamePlayTime(totalPlayTime);
     }
 
     private void DisplayBlinkingTimer()
