@@ -147,7 +147,7 @@ public class AICarManager : MonoBehaviour
 	public void CreateAiCar(Transform position, int randomNo,int posNo)
 	{
 		// Spawns at slot posNo, so aiCarPositionsList needs at least as many slots as AI cars.
-		GameObject aiCar = Instantiate (aiCarPrefabsMainList[randomNo], aiCarPositionsList [posNo].transform.position, aiCarPositionsList [posNo].transform.rotation) as GameObject;	
+		GameObject aiCar = Instantiate (aiCarPrefabsMainList[randomNo], aiCarPositionsList [posNo].transform.position, aiCarPositionsList [posNo].transform.rotation);	
 		aiCarPrefabsList.Add (aiCar);
 		rankManager.Add (aiCar);
 		aiCar.GetComponent<CarAiScript> ().waypointContainer = waypointsLeft [DataStorage.GetCurrentTrack () - 1];
@@ -202,7 +202,7 @@ public class AICarManager : MonoBehaviour
 				listForPlayerNameText [i].gameObject.GetComponent<Text> ().text = "Player";
 			}
 			if (rankManager [i].gameObject.GetComponent<CarAiScript> ().gameObject.tag == "AI") {
-				listForPlayerNameText[i].gameObject.GetComponent<Text>().text = rankManager[i].gameObject.name.ToString();
+				listForPlayerNameText[i].gameObject.GetComponent<Text>().text = rankManager[i].gameObject.name;
 			}
 			if(Globals.cupRound)
 			{
@@ -265,7 +265,7 @@ public class AICarManager : MonoBehaviour
 			GamePlayUI.instance.eleminationInfoPanel.SetActive(false);
 			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().eliminationMsgObject.text = "You Are Eliminated";
 			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().RaceOverSetRank();
-			Globals.playerTimerData = Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().timerString.ToString();
+			Globals.playerTimerData = Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().timerString;
 			// Being knocked out costs 40 service points, clamped at 0: 60 becomes 20, 30 becomes
 			// 0, and reaching 0 applies the damage effect.
 			if (Globals.eliminationRound&&DataStorage.GetCarServicePer(DataStorage.GetUserSelectedCar()) >=0) {
@@ -280,7 +280,7 @@ public class AICarManager : MonoBehaviour
 		} else if (!rankManager [rankManager.Count-1].gameObject.GetComponent<CarAiScript> ().isEliminated) {
 			// The last car's name is the one drawn at the start for its place in aiCarPrefabsList.
 			eliminatedIndex = Globals.elemintadAiList.IndexOf (Globals.playersNamesIdList [aiCarPrefabsList.IndexOf (rankManager [rankManager.Count-1])]);
-			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().eliminationMsgObject.text =""+PlayerNames.GetAIName (Globals.elemintadAiList[eliminatedIndex])+"  Is Eliminated";
+			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().eliminationMsgObject.text =PlayerNames.GetAIName (Globals.elemintadAiList[eliminatedIndex])+"  Is Eliminated";
 			rankManager [rankManager.Count-1].gameObject.GetComponent<CarAiScript> ().isEliminated = true;
 			rankManager [rankManager.Count-1].gameObject.SetActive(false);
 			rankManager.RemoveAt (rankManager.Count-1);
@@ -297,7 +297,7 @@ public class AICarManager : MonoBehaviour
 			LevelController.instance.OnLevelCompletionLockUnlock ();
 			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().SaveTotalTime ();
 			Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().RaceOverSetRank ();
-			Globals.playerTimerData = Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().timerString.ToString();
+			Globals.playerTimerData = Camera.main.GetComponent<RCCCarCamera> ().playerCar.GetComponent<CarAiScript> ().timerString;
 			if (Globals.eliminationRound ) {
 				// Winning an elimination round costs 30 service points, clamped at 0 as a knockout's are.
 				DataStorage.SetCarServicePer (DataStorage.GetUserSelectedCar (), DataStorage.GetCarServicePer (DataStorage.GetUserSelectedCar ()) - 30f);

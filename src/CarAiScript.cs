@@ -783,7 +783,7 @@ public class CarAiScript : MonoBehaviour
             Globals.fractionGameplay = fraction;
             if (totalWaypointPassed > 100)
             {
-                Globals.timerStringPlayers[rankOfPlayer] = timerString.ToString();
+                Globals.timerStringPlayers[rankOfPlayer] = timerString;
 
                 if (!isWrongWay)
                 {
@@ -794,7 +794,7 @@ public class CarAiScript : MonoBehaviour
                         {
                             CarServiceDamageRounds();
 
-                            AICarManager.instance.listForTimerText[rankOfPlayer].gameObject.GetComponent<Text>().text = timerString.ToString();
+                            AICarManager.instance.listForTimerText[rankOfPlayer].gameObject.GetComponent<Text>().text = timerString;
 
                             // Finish times for cars ranked after the player are filled in as the
                             // player's time plus 2 seconds per rank index. The fraction field also
@@ -956,7 +956,7 @@ public class CarAiScript : MonoBehaviour
         {
             if (Globals.isRaceStart)
             {
-                AICarManager.instance.listForTimerText[rankOfPlayer].gameObject.GetComponent<Text>().text = timerString.ToString();
+                AICarManager.instance.listForTimerText[rankOfPlayer].gameObject.GetComponent<Text>().text = timerString;
 
                 isRaceOverForCar = true;
             }
@@ -988,7 +988,7 @@ public class CarAiScript : MonoBehaviour
             if (!Globals.eliminationRound)
             {
                 SaveTotalTime();
-                Globals.playerTimerData = timerString.ToString();
+                Globals.playerTimerData = timerString;
 
             }
             Application.LoadLevel("RaceOverScene");
@@ -1532,7 +1532,7 @@ public class CarAiScript : MonoBehaviour
             if (!Globals.eliminationRound)
             {
                 SaveTotalTime();
-                Globals.playerTimerData = timerString.ToString();
+                Globals.playerTimerData = timerString;
             }
             Application.LoadLevel("RaceOverScene");
 
@@ -1544,7 +1544,7 @@ public class CarAiScript : MonoBehaviour
     {
         Globals.timetrialSecands = (int)seconds;
         Globals.timetrialMinutes = (int)minutes;
-        Globals.playerTimerData = timerString.ToString();
+        Globals.playerTimerData = timerString;
         Application.LoadLevel("RaceOverScene");
     }
     private void CheckInLose()
