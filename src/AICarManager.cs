@@ -54,8 +54,8 @@ public class AICarManager : MonoBehaviour
 			playerCarPrefabsList [DataStorage.GetUserSelectedCar()].gameObject.GetComponent<CarAiScript> ().waypointContainer1 = waypointsRight [DataStorage.GetCurrentTrack () - 1];
 		}
 		playerSpeed=DataStorage.GetCarMaxSpeed(DataStorage.GetUserSelectedCar());
-		// Round 2 (cup round) creates no AI cars, so no AI speed is looked up.
-		if(Globals.roundId!=2)
+		// The time trial creates no AI cars, so no AI speed is looked up.
+		if(Globals.roundId!=(int)ROUNDS.TIME_TRIAL)
 		{
 			aiCarSpeed= AICarSpeedData.GetAiCarSpeed(DataStorage.GetCurrentTrack()-1,Globals.roundId,Globals.levelId);
 		}
@@ -83,15 +83,15 @@ public class AICarManager : MonoBehaviour
 			Globals.elemintadAiList.Add (Globals.playersNamesIdList[i]);
 		}
 
-		if (DataStorage.GetCurrentTrack() == 1) {
+		if (DataStorage.GetCurrentTrack() == (int)CITIES.MUMBAI) {
 			mainLight.GetComponent<Light> ().intensity = 1.3f;
-		} else if (DataStorage.GetCurrentTrack() == 3) {
+		} else if (DataStorage.GetCurrentTrack() == (int)CITIES.DUBAI) {
 			mainLight.GetComponent<Light> ().intensity = 1.1f;
-		} else if (DataStorage.GetCurrentTrack() == 2) {
+		} else if (DataStorage.GetCurrentTrack() == (int)CITIES.LA) {
 			mainLight.GetComponent<Light> ().intensity = 1.1f;
 		}
 
-		if(Globals.roundId!=2)
+		if(Globals.roundId!=(int)ROUNDS.TIME_TRIAL)
 		{
 			for (int i = 0; i < aiCarPrefabsList.Count; i++) {
 				// Each later AI car is 15 slower, e.g. aiCarSpeed 200 gives 200, 185, 170, 155,
@@ -122,19 +122,19 @@ public class AICarManager : MonoBehaviour
 	public void AssignRoundsCars()
 	{
 		int noOfAi=0;
-		if(Globals.roundId==0)// Regular Round
+		if(Globals.roundId==(int)ROUNDS.CUP_ROUND)
 		{
 			noOfAi=5;
 		}
-		if (Globals.roundId == 1) // Elimination Round
+		if (Globals.roundId == (int)ROUNDS.KNOCK_OUT)
 		{
 			noOfAi=5;
 		}
-		if(Globals.roundId==2)// Cup Round
+		if(Globals.roundId==(int)ROUNDS.TIME_TRIAL)
 		{
 			noOfAi=0;
 		}
-		if(Globals.roundId==3)// One Vs One Round
+		if(Globals.roundId==(int)ROUNDS.PINK_SLIP)
 		{
 			noOfAi=1;
 		}
