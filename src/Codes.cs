@@ -446,7 +446,7 @@ public class UiManager : MonoBehaviour {
     {
         AllGlobalsReset();
         Globals.cupRound = true;
-        Globals.roundId = 0;
+        Globals.roundId = (int)ROUNDS.CUP_ROUND;
         ActivateSubLevelPanel();
     }
 
@@ -454,7 +454,7 @@ public class UiManager : MonoBehaviour {
     {
         AllGlobalsReset();
         Globals.TimeTrial = true;
-        Globals.roundId = 2;
+        Globals.roundId = (int)ROUNDS.TIME_TRIAL;
         ActivateSubLevelPanel();
     }
 
@@ -462,7 +462,7 @@ public class UiManager : MonoBehaviour {
     {
         AllGlobalsReset();
         Globals.eliminationRound = true;
-        Globals.roundId = 1;
+        Globals.roundId = (int)ROUNDS.KNOCK_OUT;
         ActivateSubLevelPanel();
     }
 
@@ -470,7 +470,7 @@ public class UiManager : MonoBehaviour {
     {
         AllGlobalsReset();
         Globals.pinkSlipRound = true;
-        Globals.roundId = 3;
+        Globals.roundId = (int)ROUNDS.PINK_SLIP;
         ActivateSubLevelPanel();
     }
 
@@ -491,7 +491,7 @@ public class UiManager : MonoBehaviour {
         // roundId matches the ROUNDS order: 0 cup, 1 elimination, 2 time trial, 3 pink slip. In
         // cup mode, levels 1 and 3 are lap races. Other modes keep lapRound false, as AllGlobalsReset
         // left it when their round was picked.
-        if (Globals.roundId == 0)//Cup mode
+        if (Globals.roundId == (int)ROUNDS.CUP_ROUND)
         {
             if (levelId == 1 || levelId == 3)
             {
