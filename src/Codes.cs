@@ -121,10 +121,10 @@ public class UiManager : MonoBehaviour {
         {
             if (DataStorage.IsCarInService(i))
             {
-                int currentDate = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(), DataStorage.GetServiceBeganDate(i));
+                int elapsedSeconds = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(), DataStorage.GetServiceBeganDate(i));
                 // Service time is in minutes and the elapsed time is in seconds, so a serviceTime
                 // of 30 ends the service once more than 1800 seconds have passed.
-                if (currentDate > Constants.serviceTime[i] * 60)
+                if (elapsedSeconds > Constants.serviceTime[i] * 60)
                 {
                     DataStorage.SetCarInService(false, i);
                     ServiceController.RepairCarDamage(i);
@@ -152,11 +152,11 @@ public class UiManager : MonoBehaviour {
         int level = UpgradeData.GetUpgradeLevel(carCounter, upgradeItem);
         if (UpgradeData.IsPartInUpgrade(upgradeItem, carCounter, level))
         {
-            int currentDate = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(), UpgradeData.GetUpgradeBeganDate(upgradeItem, carCounter));
+            int elapsedSeconds = SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(), UpgradeData.GetUpgradeBeganDate(upgradeItem, carCounter));
             // Upgrade time is in minutes. A value of 15 means the upgrade completes once more than
             // 900 seconds have passed.
             int timeInSeconds = UpgradeData.GetTimeForUpgrade(carCounter, level, upgradeItem) * 60;
-            if (currentDate > timeInSeconds)
+            if (elapsedSeconds > timeInSeconds)
             {
                 isUpgradeComplet = true;
                 ActivateInfoPopup(true);
@@ -266,9 +266,9 @@ public class UiManager : MonoBehaviour {
         }
         else if (upgradeItem == 1)
         {
-            float carGrip = DataStorage.GetCarMaxDistance(carId);
-            float grip = carGrip - UpgradeData.GetDistanceForBrackUpgrade(carId, stage);
-            DataStorage.SetCarMaxDistance(carId, grip);
+            float carDistance = DataStorage.GetCarMaxDistance(carId);
+            float distance = carDistance - UpgradeData.GetDistanceForBrackUpgrade(carId, stage);
+            DataStorage.SetCarMaxDistance(carId, distance);
 
             float carBrakeGrip = DataStorage.GetCarMaxwheelGrip(carId);
             float brakeGrip = carBrakeGrip - UpgradeData.GetGripForBrackUpgrade(carId, stage);
@@ -281,9 +281,9 @@ public class UiManager : MonoBehaviour {
             time = carTime - time;
             DataStorage.SetCarMaxTime(carId, time);
 
-            float carBrakeGrip = DataStorage.GetCarMaxwheelGrip(carId);
-            float brakeGrip = carBrakeGrip - UpgradeData.GetGripForWheelUpgrade(carId, stage);
-            DataStorage.SetCarMaxwheelGrip(carId, brakeGrip);
+            float carWheelGrip = DataStorage.GetCarMaxwheelGrip(carId);
+            float wheelGrip = carWheelGrip - UpgradeData.GetGripForWheelUpgrade(carId, stage);
+            DataStorage.SetCarMaxwheelGrip(carId, wheelGrip);
         }
     }
 
