@@ -66,10 +66,9 @@ public static class Statistics {
         TimeSpan t = TimeSpan.FromSeconds(sec);
 
 
-        string answer = string.Format("{0:D2}:{1:D2}.{2:D3} ", 
+        return string.Format("{0:D2}:{1:D2}.{2:D3} ", 
                                         t.Minutes, 
                                         t.Seconds,
                                         t.Milliseconds);
-        return answer;
     }
 }
