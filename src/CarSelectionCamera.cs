@@ -259,7 +259,7 @@ public class CarSelectionCamera : MonoBehaviour {
         // and the first one set picks the scene; isMoving then blocks swipes while it loads.
         if (DataStorage.GetCarDeliverd(DataStorage.GetUserSelectedCar()))
         {
-            if (DataStorage.GetCurrentTrack() == 1)
+            if (DataStorage.GetCurrentTrack() == (int)CITIES.MUMBAI)
             {
                 isMoving = true;
                 DataStorage.SetSceneLoadFromCarSelection(false);
@@ -286,7 +286,7 @@ public class CarSelectionCamera : MonoBehaviour {
                 StartCoroutine("ShowProcess");
 
             }
-            else if (DataStorage.GetCurrentTrack() == 2)
+            else if (DataStorage.GetCurrentTrack() == (int)CITIES.LA)
             {
                 isMoving = true;
                 DataStorage.SetSceneLoadFromCarSelection(false);
@@ -315,7 +315,7 @@ public class CarSelectionCamera : MonoBehaviour {
 
 
             }
-            else if (DataStorage.GetCurrentTrack() == 3)
+            else if (DataStorage.GetCurrentTrack() == (int)CITIES.DUBAI)
             {
                 isMoving = true;
                 DataStorage.SetSceneLoadFromCarSelection(false);

@@ -274,7 +274,7 @@ public class CarSelectionController : MonoBehaviour {
 		int maxDiff = 0;
 		upgradeRequiredGold = 0;
 		
-		for(int i=0;i<3;i++)
+		for(int i=0;i<UpgradeData.UPGRADABLE_PARTS;i++)
 		{
 			int currL = UpgradeData.GetUpgradeLevel(DataStorage.GetUserSelectedCar(),i);
 			if(UpgradeData.IsPartInUpgrade(i,DataStorage.GetUserSelectedCar(),currL))
@@ -313,7 +313,7 @@ public class CarSelectionController : MonoBehaviour {
 
 	private bool IsAnyPartInUpgrade()
 	{
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < UpgradeData.UPGRADABLE_PARTS; i++) {
 			int partLevel = UpgradeData.GetUpgradeLevel (DataStorage.GetUserSelectedCar (), i);
 			if (UpgradeData.IsPartInUpgrade (i, DataStorage.GetUserSelectedCar (), partLevel)) {
 				return true;
@@ -366,7 +366,7 @@ public class CarSelectionController : MonoBehaviour {
 	/// </summary>
 	void CompleteUpgrade()
 	{
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < UpgradeData.UPGRADABLE_PARTS; i++)
 		{
 			int currL = UpgradeData.GetUpgradeLevel(DataStorage.GetUserSelectedCar(),i);
 			
