@@ -87,7 +87,7 @@ public class CarSelectionController : MonoBehaviour {
 
 				// The bar shows the elapsed fraction. For example, serviceReqTime 600 with 450 s
 				// left gives 0.25.
-				serviceProcessBar.fillAmount = Int32.Parse((serviceReqTime - _serviceTime).ToString())/Single.Parse(serviceReqTime.ToString());
+				serviceProcessBar.fillAmount = (serviceReqTime - _serviceTime)/(float)serviceReqTime;
 				// The skip price is whole minutes left plus one: 125 s costs 3 gold, and anything
 				// under a minute costs 1.
 				txtServiceGold.text = string.Empty + (minutes + 1);
