@@ -63,7 +63,7 @@ public class CarSelectionController : MonoBehaviour {
 	float timeFactor;
 	private int _serviceTime;
 	int partId;
-	int tmpLevel;
+	int timerPartLevel;
 	public int ServiceTime
 	{
 		get
@@ -271,7 +271,7 @@ public class CarSelectionController : MonoBehaviour {
 	/// </summary>
 	public void SetUpgradeIsRunning ()
 	{
-		int maxDiff = 0;
+		int maxPartTime = 0;
 		upgradeRequiredGold = 0;
 		
 		for(int i=0;i<UpgradeData.UPGRADABLE_PARTS;i++)
@@ -279,19 +279,19 @@ public class CarSelectionController : MonoBehaviour {
 			int currL = UpgradeData.GetUpgradeLevel(DataStorage.GetUserSelectedCar(),i);
 			if(UpgradeData.IsPartInUpgrade(i,DataStorage.GetUserSelectedCar(),currL))
 			{
-				int tmpMax = UpgradeData.GetTimeForUpgrade(DataStorage.GetUserSelectedCar(),currL,i);
-				if(tmpMax>maxDiff)
+				int partTime = UpgradeData.GetTimeForUpgrade(DataStorage.GetUserSelectedCar(),currL,i);
+				if(partTime>maxPartTime)
 				{
-					maxDiff = tmpMax;
+					maxPartTime = partTime;
 					partId = i;
-					tmpLevel = currL; 
+					timerPartLevel = currL; 
 				}
 				upgradeRequiredGold+=UpgradeData.GetGoldForSkipUpgrade(DataStorage.GetUserSelectedCar(),currL,i);
 			}
 		}
 		
 		// The timer starts only when some running part has a positive time.
-		if(maxDiff > 0)
+		if(maxPartTime > 0)
 		{
 			StartUpgrade();
 			txtUpgradeGold.text = string.Empty + upgradeRequiredGold;
@@ -341,7 +341,7 @@ public class CarSelectionController : MonoBehaviour {
 		
 		int diff =SystemTimeUtility.GetTotalSecondsDiffBetweenTwoDate(SystemTimeUtility.GetLocalTime(),UpgradeData.GetUpgradeBeganDate(partId,DataStorage.GetUserSelectedCar()));
 		// Upgrade time is stored in minutes and converted to seconds here.
-		int maxUpgradeTime=UpgradeData.GetTimeForUpgrade(DataStorage.GetUserSelectedCar(),tmpLevel,partId) * 60;
+		int maxUpgradeTime=UpgradeData.GetTimeForUpgrade(DataStorage.GetUserSelectedCar(),timerPartLevel,partId) * 60;
 		if(diff > maxUpgradeTime)
 		{
 			CompleteUpgrade();
