@@ -127,8 +127,8 @@ public class CarSelectionCamera : MonoBehaviour {
             {
                 // Adds an x offset that cycles between 0 and 0.1 around the target. It is held off
                 // while isMove is set, for two seconds after a swipe.
-                float cy = Mathf.PingPong(Time.time / 20, 0.1f);
-                transform.position = new Vector3(moveVector.x + cy, transform.position.y, transform.position.z);
+                float swayX = Mathf.PingPong(Time.time / 20, 0.1f);
+                transform.position = new Vector3(moveVector.x + swayX, transform.position.y, transform.position.z);
             }
 		}
 		else
