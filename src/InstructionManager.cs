@@ -33,7 +33,7 @@ public class InstructionManager : MonoBehaviour
     internal bool isLeftTiltComplete;
     internal bool isRightTiltComplete;
 
-    float time1 = 0.5f;
+    float popupChangeDelay = 0.5f;
 
     void Start()
     {
@@ -65,7 +65,7 @@ public class InstructionManager : MonoBehaviour
             {
                 instrutionPopupHandler.PlayScaleDownAnimtion(false);
                 tapPopup.gameObject.SetActive(false);
-                Invoke("ActivatePopupOnLeft", time1);
+                Invoke("ActivatePopupOnLeft", popupChangeDelay);
             }
             else if (popupCounter < messages.Length - 1)
             {
@@ -73,7 +73,7 @@ public class InstructionManager : MonoBehaviour
                 if (popupCounter <= 2)
                     return;
                 instrutionPopupHandler.PlayScaleDownAnimtion(true);
-                Invoke("ActivateOnOther", time1);
+                Invoke("ActivateOnOther", popupChangeDelay);
             }
             else
             {
@@ -91,25 +91,25 @@ public class InstructionManager : MonoBehaviour
         // time.
         if (popupCounter == 1)
         {
-            TiltLeftDevice();
+            TiltDevice();
             if (isLeftTiltComplete)
             {
                 isLeft = false;
                 isLeftTiltComplete = false;
                 instrutionPopupHandler.PlayScaleDownAnimtion(false);
                 tapPopup.gameObject.SetActive(false);
-                Invoke("ActivatePopupOnRight", time1);
+                Invoke("ActivatePopupOnRight", popupChangeDelay);
             }
         }
         else if (popupCounter == 2)
         {
-            TiltLeftDevice();
+            TiltDevice();
             if (isRightTiltComplete)
             {
                 isRight = false;
                 isRightTiltComplete = false;
                 instrutionPopupHandler.PlayScaleDownAnimtion(true);
-                Invoke("ActivateOnOther", time1);
+                Invoke("ActivateOnOther", popupChangeDelay);
             }
         }
       
@@ -143,7 +143,7 @@ public class InstructionManager : MonoBehaviour
     /// Used for both directions. tilt is acceleration.x scaled by 10, so 3 is about 0.3 g sideways.
     /// Arrow keys stand in on desktop.
     /// </summary>
-    void TiltLeftDevice()
+    void TiltDevice()
     {
         float tilt = Input.acceleration.x * 10;
 

@@ -257,10 +257,10 @@ public class RaceOverPanelScript : MonoBehaviour {
 
     public void SetEliminationTimerData() {
         // Six fixed times, 120 s down to 20 s in 20 s steps, one per knockout rank.
-        int minutes = 6;
+        int steps = 6;
         for(int i = 0; i < 6; i++) {
-            timerDataPlayer.Add(""+SystemTimeUtility.ConvertSecToTime(minutes * 20 ));
-            minutes--;
+            timerDataPlayer.Add(""+SystemTimeUtility.ConvertSecToTime(steps * 20 ));
+            steps--;
         }
     }
 

@@ -144,49 +144,49 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
         if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
 
             // Knocked out drivers fill rows from the bottom up, taking names in list order.
-            int temp1 = 5;
+            int rowFromBottom = 5;
             int idCountry = 0;
             for (int i = 0; i < Globals.eleminationCounter; i++) {
                 int indexForPlayerNamesId = 0;
                 int id = numbersList[indexForPlayerNamesId];
-                playerNameGame[temp1].text = Utility.TrimPlayerName(PlayerNames.GetAIName(id),10);
+                playerNameGame[rowFromBottom].text = Utility.TrimPlayerName(PlayerNames.GetAIName(id),10);
                 // The flag index is the name id divided by ten, so ids 0 to 9 share flag 0.
                 idCountry = Mathf.Abs(id / 10);
-                countryImagesGame[temp1].sprite = countryFlags[idCountry];
+                countryImagesGame[rowFromBottom].sprite = countryFlags[idCountry];
                 numbersList.Remove(id);
-                temp1--;
+                rowFromBottom--;
             }
 
-            int eleminationCounterArr = numbersList.Count;
-            int temp2 = 0;
+            int remainingNamesCount = numbersList.Count;
+            int rowFromTop = 0;
             int idCountry2 = 0;
-            for (int i = 0; i < eleminationCounterArr; i++) {
+            for (int i = 0; i < remainingNamesCount; i++) {
                 // Remaining names go in random order into rows from the top; no row is skipped for
                 // the player here.
                 int indexForPlayerNamesId = UnityEngine.Random.Range(0, numbersList.Count);
                 int id = numbersList[indexForPlayerNamesId];
-                playerNameGame[temp2].text = Utility.TrimPlayerName(PlayerNames.GetAIName(id),10);
+                playerNameGame[rowFromTop].text = Utility.TrimPlayerName(PlayerNames.GetAIName(id),10);
                 idCountry2 = Mathf.Abs(id / 10);
-                countryImagesGame[temp2].sprite = countryFlags[idCountry2];
+                countryImagesGame[rowFromTop].sprite = countryFlags[idCountry2];
                 numbersList.Remove(id);
-                temp2++;
+                rowFromTop++;
             }
         } else {
-            int temp3 = 0;
+            int row = 0;
             int idCountry3 = 0;
             for (int i = 0; i < aiPlayerNamesCount; i++) {
                 // The player's row is skipped but the loop still counts it, so one fewer AI name
                 // is placed than the count.
-                if (temp3 == (ranks - 1)) {
-                    temp3++;
+                if (row == (ranks - 1)) {
+                    row++;
                 } else {
                     int indexForPlayerNamesId = UnityEngine.Random.Range(0, numbersList.Count);
                     int id = numbersList[indexForPlayerNamesId];
-                    playerNameGame[temp3].text = Utility.TrimPlayerName(PlayerNames.GetAIName(id),10);
+                    playerNameGame[row].text = Utility.TrimPlayerName(PlayerNames.GetAIName(id),10);
                     idCountry3 = Mathf.Abs(id / 10);
-                    countryImagesGame[temp3].sprite = countryFlags[idCountry3];
+                    countryImagesGame[row].sprite = countryFlags[idCountry3];
                     numbersList.Remove(id);
-                    temp3++;
+                    row++;
                 }
             }
         }
@@ -196,10 +196,10 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
     public void SetPlayerTimerData() {
         ranks = Globals.currentUserRank;
         if (Globals.roundId == (int)ROUNDS.KNOCK_OUT) {
-            int minutes = 6;
+            int steps = 6;
             for (int k = 0; k < 6; k++) {
-                timerGameDataList[k].gameObject.GetComponent<Text>().text =  SystemTimeUtility.ConvertSecToTime(minutes * 20);
-                minutes--;
+                timerGameDataList[k].gameObject.GetComponent<Text>().text =  SystemTimeUtility.ConvertSecToTime(steps * 20);
+                steps--;
             }
         } else {
             // Player time written as hh:mm:ss so it can be parsed into a DateTime and moved

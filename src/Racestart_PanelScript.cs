@@ -57,7 +57,7 @@ public class Racestart_PanelScript : MonoBehaviour {
 			nameNumbersList.Add(i + 1);
 		}
 
-		int ranNum = 0, nameCounterIndex = 0;
+		int flagIndex = 0, nameCounterIndex = 0;
 		for (int i = 0; i < aiPlayerNamesCount; i++) {
 			
 			// Drawing from the remaining list means no AI name is picked twice in one race.
@@ -66,8 +66,8 @@ public class Racestart_PanelScript : MonoBehaviour {
 			playerNameGame[nameCounterIndex].text = Utility.TrimPlayerName(PlayerNames.GetAIName(nameId), 13);
 			// Every ten consecutive name indexes share one flag, e.g. name index 27 uses flag 2;
 			// countryFlags needs one entry per ten names.
-			ranNum = Mathf.Abs (nameId / 10);
-			countryImagesGame[nameCounterIndex].sprite = countryFlags[ranNum];
+			flagIndex = Mathf.Abs (nameId / 10);
+			countryImagesGame[nameCounterIndex].sprite = countryFlags[flagIndex];
 			Globals.playersNamesIdList.Add(nameId);
 			nameNumbersList.Remove(nameId + 1);
 			nameCounterIndex++;
@@ -77,11 +77,11 @@ public class Racestart_PanelScript : MonoBehaviour {
 		// or 1.
 		playerNameGame[5].text = DataStorage.GetPlayerName ().ToString();
 		countryImagesGame [5].sprite = countryFlags [DataStorage.GetPlayerFlagId()];
-		int plIndex = Globals.roundId;
-		if (plIndex == 2) {
+		int currentRoundType = Globals.roundId;
+		if (currentRoundType == 2) {
 			playerNameGame[0].text = DataStorage.GetPlayerName ().ToString();
 			countryImagesGame [0].sprite = countryFlags [DataStorage.GetPlayerFlagId()];
-		} else if (plIndex == 3) {
+		} else if (currentRoundType == 3) {
 			playerNameGame[1].text = DataStorage.GetPlayerName().ToString();
 			countryImagesGame [1].sprite = countryFlags [DataStorage.GetPlayerFlagId()];
 		}else
