@@ -63,7 +63,7 @@ public class RCCCarCamera : MonoBehaviour
 
   
 
-        if (DataStorage.GetCurrentTrack() == 1 || DataStorage.GetCurrentTrack() == 3 || DataStorage.GetCurrentTrack() == 2)
+        if (DataStorage.GetCurrentTrack() == (int)CITIES.MUMBAI || DataStorage.GetCurrentTrack() == (int)CITIES.DUBAI || DataStorage.GetCurrentTrack() == (int)CITIES.LA)
         {
             if (Globals.eliminationRound || Globals.cupRound)
             {

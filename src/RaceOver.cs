@@ -76,14 +76,14 @@ public class RaceOver : MonoBehaviour
 	
 		approxFame = 0;
 
-		// Base fame by round: round 0 gives 300, round 1 gives 500, any other round 200; the
-		// second check for round 0 is never reached.
-		if (Globals.roundId == 0) {
+		// Base fame by round: a cup round gives 300, a knockout round 500, any other round 200; the
+		// second cup round check is never reached.
+		if (Globals.roundId == (int)ROUNDS.CUP_ROUND) {
 			approxFame = 300;
-		} else if (Globals.roundId == 0)
+		} else if (Globals.roundId == (int)ROUNDS.CUP_ROUND)
 		{
 			approxFame = 400;
-		} else if (Globals.roundId == 1)
+		} else if (Globals.roundId == (int)ROUNDS.KNOCK_OUT)
 		{
 			approxFame = 500;
 		} else
@@ -91,7 +91,7 @@ public class RaceOver : MonoBehaviour
 			approxFame = 200;
 		}
 
-		// Adds or removes 0 to 49 fame; for example round 1 with rank 2 gives 500 to 549.
+		// Adds or removes 0 to 49 fame; for example a knockout round with rank 2 gives 500 to 549.
 		if (rank > 3) {
 			approxFame -= Random.Range (0, 50);
 		} else {

@@ -73,15 +73,15 @@ public class Racestart_PanelScript : MonoBehaviour {
 			nameCounterIndex++;
 		}
 
-		// The player is placed in slot 5 always; rounds 2 and 3 also write the player into slot 0
-		// or 1.
+		// The player is placed in slot 5 always; time trial and pink slip rounds also write the
+		// player into slot 0 or 1.
 		playerNameGame[5].text = DataStorage.GetPlayerName ().ToString();
 		countryImagesGame [5].sprite = countryFlags [DataStorage.GetPlayerFlagId()];
 		int currentRoundType = Globals.roundId;
-		if (currentRoundType == 2) {
+		if (currentRoundType == (int)ROUNDS.TIME_TRIAL) {
 			playerNameGame[0].text = DataStorage.GetPlayerName ().ToString();
 			countryImagesGame [0].sprite = countryFlags [DataStorage.GetPlayerFlagId()];
-		} else if (currentRoundType == 3) {
+		} else if (currentRoundType == (int)ROUNDS.PINK_SLIP) {
 			playerNameGame[1].text = DataStorage.GetPlayerName().ToString();
 			countryImagesGame [1].sprite = countryFlags [DataStorage.GetPlayerFlagId()];
 		}else
@@ -95,13 +95,13 @@ public class Racestart_PanelScript : MonoBehaviour {
 
 		int currentRoundType = Globals.roundId;
 
-		if (currentRoundType == 0) {
+		if (currentRoundType == (int)ROUNDS.CUP_ROUND) {
 			aiPlayerNamesCount = 5;
-		} else if (currentRoundType == 1) {
+		} else if (currentRoundType == (int)ROUNDS.KNOCK_OUT) {
 			aiPlayerNamesCount = 5;
-		} else if (currentRoundType == 2) {
+		} else if (currentRoundType == (int)ROUNDS.TIME_TRIAL) {
 			aiPlayerNamesCount = 0;
-		} else if (currentRoundType == 3) {
+		} else if (currentRoundType == (int)ROUNDS.PINK_SLIP) {
 			aiPlayerNamesCount = 1;
 		}
 
