@@ -123,8 +123,8 @@ public class GamePlayUI : MonoBehaviour
 
     public void ShowTimerOnGameOver(){
         // Minutes, seconds and fraction 3, 5, 42 print as 3:05.042.
-        oldTimerText.text = string.Format("{0:0}:{1:00}.{2:000}", Globals.minutesTarget, Globals.secondsTarget, Globals.fractionTarget).ToString();
-        newTimerText.text = string.Format("{0:0}:{1:00}.{2:000}", Globals.minutesCurrent, Globals.secondsCurrent, Globals.fractionCurrent).ToString();
+        oldTimerText.text = string.Format("{0:0}:{1:00}.{2:000}", Globals.minutesTarget, Globals.secondsTarget, Globals.fractionTarget);
+        newTimerText.text = string.Format("{0:0}:{1:00}.{2:000}", Globals.minutesCurrent, Globals.secondsCurrent, Globals.fractionCurrent);
     }
 
     public void PlayPauseBtn(){

@@ -222,8 +222,7 @@ public class RaceOverPanelScript : MonoBehaviour {
 
         currentProgress = DriverLevelData.GetDriverLevelProgress();
         int driverLevel = DriverLevelData.GetDriverLevel();
-        int tp = DriverLevelData.intGetDriverLevelPoint(driverLevel);
-        totalProgress = System.Convert.ToInt32(tp);
+        totalProgress = DriverLevelData.intGetDriverLevelPoint(driverLevel);
         // Fill is current progress divided by the points needed for the current level; zero points
         // needed would give infinity or NaN.
         RaceOver.instance.filledDriverProgress.fillAmount = currentProgress / totalProgress;

@@ -109,7 +109,6 @@ public class RaceOverRsPopUpScript : MonoBehaviour {
     {
 		
         int i = 0;
-        int j = 0;
         // Both rows get the player's own name and flag: a time trial races against the player's
         // best time.
         for (int k = 0; k < 2; k++)
