@@ -191,9 +191,9 @@ public partial class LevelsManager : MonoBehaviour
         }
     }
 
-    public void setUpStartZone(int obj)
+    public void setUpStartZone(int trackNo)
     {
-        StartZoneClone = Instantiate(startZonePrefab, levelsClass.levelsTracks[obj].StartZonePosition, Quaternion.identity) as GameObject;
+        StartZoneClone = Instantiate(startZonePrefab, levelsClass.levelsTracks[trackNo].StartZonePosition, Quaternion.identity) as GameObject;
     }
 
     /// <summary>
@@ -223,9 +223,9 @@ public partial class LevelsManager : MonoBehaviour
         }
     }
 
-    public void GenerateLevel(int obj)
+    public void GenerateLevel(int trackNo)
     {
-        currentLevel = Instantiate(levelsClass.levelsTracks[obj].LevelPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        currentLevel = Instantiate(levelsClass.levelsTracks[trackNo].LevelPrefab, Vector3.zero, Quaternion.identity) as GameObject;
         // An empty parent under the level, so obstacles are grouped beneath it.
         ObstaclesForLevel = new GameObject();
         ObstaclesForLevel.name = "Obstacles";
@@ -233,15 +233,15 @@ public partial class LevelsManager : MonoBehaviour
         ObstaclesForLevel.transform.parent = currentLevel.transform;
     }
 
-    public void GeneratePlayerBike(int obj, int bikeNo)
+    public void GeneratePlayerBike(int trackNo, int bikeNo)
     {
     }
 
-    public void GetActiveAiBikes(int obj)
+    public void GetActiveAiBikes(int trackNo)
     {
     }
 
-    public void GenerateAiBike(int obj)
+    public void GenerateAiBike(int trackNo)
     {
     }
 
@@ -300,35 +300,35 @@ public partial class LevelsManager : MonoBehaviour
     /// </summary>
     public void SetUpAiBikePosition()
     {
-        int noOfBikesFixedz = 0;
-        int noOfBikesFixedx = 0;
+        int offsetZ = 0;
+        int offsetX = 0;
         for (int i = 0; i < levelsClass.levelsTracks.Count; i++)
         {
             for (int j = 0; j < noOfTotalAiBikesPositionList; j++)
             {
-                noOfBikesFixedx = Random.Range(configureBikes.bikeMinValX, configureBikes.bikeMaxValX);
-                noOfBikesFixedz = Random.Range(configureBikes.bikeMinValZ, configureBikes.bikeMaxValZ);
+                offsetX = Random.Range(configureBikes.bikeMinValX, configureBikes.bikeMaxValX);
+                offsetZ = Random.Range(configureBikes.bikeMinValZ, configureBikes.bikeMaxValZ);
                 if (j % 2 == 0)
                 {
-                    Vector3 setPosition = new Vector3(levelsClass.levelsTracks[i].PlayerBikePosition.x - noOfBikesFixedx,
+                    Vector3 setPosition = new Vector3(levelsClass.levelsTracks[i].PlayerBikePosition.x - offsetX,
                                               levelsClass.levelsTracks[i].PlayerBikePosition.y,
-                                              levelsClass.levelsTracks[i].PlayerBikePosition.z + (j + 1) * noOfBikesFixedz);
+                                              levelsClass.levelsTracks[i].PlayerBikePosition.z + (j + 1) * offsetZ);
                     levelsClass.levelsTracks[i].AiBikeStartPositions.Add(setPosition);
                 }
                 if (j % 2 == 1)
                 {
-                    Vector3 setPosition = new Vector3(levelsClass.levelsTracks[i].PlayerBikePosition.x + noOfBikesFixedx,
+                    Vector3 setPosition = new Vector3(levelsClass.levelsTracks[i].PlayerBikePosition.x + offsetX,
                                               levelsClass.levelsTracks[i].PlayerBikePosition.y,
-                                              levelsClass.levelsTracks[i].PlayerBikePosition.z + (j) * noOfBikesFixedz);
+                                              levelsClass.levelsTracks[i].PlayerBikePosition.z + (j) * offsetZ);
                     levelsClass.levelsTracks[i].AiBikeStartPositions.Add(setPosition);
                 }
             }
         }
     }
 
-    public void selectedLevel(int obj)
+    public void selectedLevel(int levelNo)
     {
-        loadLevelNo = obj;
+        loadLevelNo = levelNo;
     }
 
     public void DesableBulletSound()
@@ -360,33 +360,33 @@ public partial class LevelsManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Records sub-mission obj as completed in PlayerPrefs, keyed by its mission number, and stores
+    /// Records sub-mission missionNumber as completed in PlayerPrefs, keyed by that number, and stores
     /// it as the last completed one.
     /// </summary>
-    public void SubMissionComp(int obj)
+    public void SubMissionComp(int missionNumber)
     {
-        print("obj" + obj);
+        print("obj" + missionNumber);
         for (int i = 0; i < levelsClass.levelsTracks.Count; i++)
         {
             for (int j = 0; j < levelsClass.levelsTracks[i].subMissions.Count; j++)
             {
-                if (levelsClass.levelsTracks[i].subMissions[j].missionNo == obj)
+                if (levelsClass.levelsTracks[i].subMissions[j].missionNo == missionNumber)
                 {
                     if (levelsClass.levelsTracks[i].subMissions[j].isMissionComplete)
                     {
-                        // A missing key reads as 0, so a first completion with obj of 0 or more is
+                        // A missing key reads as 0, so a first completion with missionNumber of 0 or more is
                         // saved.
-                        if (PlayerPrefs.GetInt("Mission" + obj) <= obj)
+                        if (PlayerPrefs.GetInt("Mission" + missionNumber) <= missionNumber)
                         {
-                            PlayerPrefs.SetInt("Mission" + obj, obj);
-                            PlayerPrefs.SetInt("LastCompleted",obj);
+                            PlayerPrefs.SetInt("Mission" + missionNumber, missionNumber);
+                            PlayerPrefs.SetInt("LastCompleted",missionNumber);
                         }
                     }
                     else if (!levelsClass.levelsTracks[i].subMissions[j].isMissionComplete)
                     {
                     }
                 }
-                print("get missions" + PlayerPrefs.GetInt("Mission" + obj));
+                print("get missions" + PlayerPrefs.GetInt("Mission" + missionNumber));
             }
         }
     }
@@ -413,9 +413,9 @@ public partial class LevelsManager : MonoBehaviour
     {
     }
 
-    public void AddBikeForRanks(GameObject obj)
+    public void AddBikeForRanks(GameObject bike)
     {
-        raceInformations.rankOfBikes.Add(obj);
+        raceInformations.rankOfBikes.Add(bike);
     }
 
     public void AddKilledRider(GameObject obj)
