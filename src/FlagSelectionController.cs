@@ -37,10 +37,10 @@ public class FlagSelectionController : MonoBehaviour {
     }
 
     //Returns country name of a flag by taking flag ID
-    public string GetCountryName(int CarId) {
+    public string GetCountryName(int flagId) {
         // The index must be 0–27, the length of defaultCountryName, and must follow the same order
         // as flags.
-        return defaultCountryName[CarId];
+        return defaultCountryName[flagId];
     }
 
     //Returns flag sprite by taklin flag ID
@@ -50,17 +50,17 @@ public class FlagSelectionController : MonoBehaviour {
 
     //Saves user name after successfull validation
     public void SaveName() {
-        string _s = enterNameField.text.ToString(); //User entered input
+        string userName = enterNameField.text.ToString(); //User entered input
         // A null char array makes TrimStart and TrimEnd remove whitespace, so input of only spaces
         // ends up empty and is rejected.
-        _s = _s.TrimStart((char[])null); //Removing leading whitespace
-        _s = _s.TrimEnd((char[])null); //Removing trailing whitespace
+        userName = userName.TrimStart((char[])null); //Removing leading whitespace
+        userName = userName.TrimEnd((char[])null); //Removing trailing whitespace
         
         //If the string length is >0 after trimming whitespace from both ends then user gets access to proceed further in the game
-        if(_s.Length > 0) {
+        if(userName.Length > 0) {
             enterValidNameMsg.SetActive(false); //"Enter valid name" message disabled
             // The name is saved before the scene change so the next scene can read it.
-            DataStorage.SetPlayerName(_s); //Saves name in PlayerPrefs
+            DataStorage.SetPlayerName(userName); //Saves name in PlayerPrefs
             UiManager.instance.LoadInstructionScene(); //Loads next scene i.e. Instruction Scene
         }
         else {

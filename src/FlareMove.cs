@@ -16,9 +16,9 @@ public class FlareMove : MonoBehaviour
 		refVector = Vector3.zero;
 		myRect = GetComponent<RectTransform> ();
 		nextPathCounter = 1;
-		int tt = pathParent.transform.childCount;
-		pathPoints = new Vector2[ tt ];
-		for ( int i = 0 ; i < tt ; i++ )
+		int pointCount = pathParent.transform.childCount;
+		pathPoints = new Vector2[ pointCount ];
+		for ( int i = 0 ; i < pointCount ; i++ )
 		{
 			pathPoints[ i ] = pathParent.transform.GetChild( i ).GetComponent<RectTransform>().anchoredPosition;
 		}

@@ -42,8 +42,8 @@ public class GeneralSharing : MonoBehaviour {
     /// </summary>
     public void GetRank()
     {
-        int playerRank1 = DataStorage.GetUserRank((CITIES)DataStorage.GetCurrentTrack(), (ROUNDS)Globals.roundId, Globals.levelId);
-        playerRank = playerRank1.ToString() + Utility.GetDigitFollow(playerRank1);
+        int rank = DataStorage.GetUserRank((CITIES)DataStorage.GetCurrentTrack(), (ROUNDS)Globals.roundId, Globals.levelId);
+        playerRank = rank.ToString() + Utility.GetDigitFollow(rank);
     }
 
     // Use this for initialization

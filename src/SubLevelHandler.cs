@@ -21,7 +21,7 @@ public class SubLevelHandler : MonoBehaviour
     public Sprite secandRankCup;
     public Sprite thirdRankCup;
     Color32[] levelColors;
-    Sprite[] levelSprites1;
+    Sprite[] levelSprites;
     Sprite[] levelCupSprites;
 
     // Use this for initialization
@@ -93,7 +93,7 @@ public class SubLevelHandler : MonoBehaviour
         // becomes index 1, which gives the silver design, grey text and silver cup.
         rank--;
 
-        bGObject.GetComponent<Image>().sprite = levelSprites1[rank];
+        bGObject.GetComponent<Image>().sprite = levelSprites[rank];
 
         // Only indices 0 to 2 have cup sprites; the other entries in levelCupSprites are null.
         if (rank < 3)
@@ -123,7 +123,7 @@ public class SubLevelHandler : MonoBehaviour
         //all Sprites and color for the ranks
         //here firstRank, secandRank, thirdRank are the background Designs
         //here firstRankCup, secandRankCup, thirdRankCup are the cup Designs
-        levelSprites1 = new Sprite[] { firstRank, secandRank, thirdRank, noRank, noRank, noRank };
+        levelSprites = new Sprite[] { firstRank, secandRank, thirdRank, noRank, noRank, noRank };
 
         levelCupSprites = new Sprite[] { firstRankCup, secandRankCup, thirdRankCup, null, null, null };
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class TextPingPong : MonoBehaviour {
 
-    float dst = 1f;
+    float baseScale = 1f;
     public float timeStamp = 10;
 
 	// Use this for initialization
@@ -16,6 +16,6 @@ public class TextPingPong : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         float t = Mathf.PingPong(Time.time / timeStamp, 0.1f);
-        this.transform.localScale = new Vector3(dst + t, dst + t, this.transform.localScale.z);
+        this.transform.localScale = new Vector3(baseScale + t, baseScale + t, this.transform.localScale.z);
     }
 }

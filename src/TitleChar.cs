@@ -11,14 +11,14 @@ public class TitleChar : MonoBehaviour
     //SmoothDamp vars
     private Vector2 charScaleVel = Vector2.zero;
 
-    private Vector2 fromPos, fromScale;
+    private Vector2 targetPos, targetScale;
     private Vector2 allPosition;
     private SpriteRenderer spriteRenderer;
 
     //alpha
     private float newAlpha;
 
-    private float fromAlpha = 1;
+    private float targetAlpha = 1;
     private float alphaVel;
     private Vector2 oldPos;
 
@@ -34,22 +34,22 @@ public class TitleChar : MonoBehaviour
     /// <summary>
     /// Sets the local target the letter glides to; the scale target is always one.
     /// </summary>
-    public void SetPos(Vector2 _fromPos)
+    public void SetPos(Vector2 _targetPos)
     {
-        fromPos = _fromPos;
-        fromScale = Vector2.one;
+        targetPos = _targetPos;
+        targetScale = Vector2.one;
     }
 
     private void Update()
     {
         //position
-        transform.localPosition = Vector2.SmoothDamp(transform.localPosition, fromPos, ref charVelocity,
+        transform.localPosition = Vector2.SmoothDamp(transform.localPosition, targetPos, ref charVelocity,
             speed, 10f, Time.deltaTime);
 
         //scale
-        transform.localScale = Vector2.SmoothDamp(transform.localScale, fromScale, ref charScaleVel,
+        transform.localScale = Vector2.SmoothDamp(transform.localScale, targetScale, ref charScaleVel,
            speed, 10f, Time.deltaTime);
-        newAlpha = Mathf.SmoothDamp(spriteRenderer.color.a, fromAlpha, ref alphaVel, speed, 10f, Time.deltaTime);
+        newAlpha = Mathf.SmoothDamp(spriteRenderer.color.a, targetAlpha, ref alphaVel, speed, 10f, Time.deltaTime);
         spriteRenderer.color = new Color(1, 1, 1, newAlpha);
     }
 
