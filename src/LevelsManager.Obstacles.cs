@@ -12,7 +12,7 @@ public partial class LevelsManager
         {
             if (Random.Range(0, 100) < probability)
             {
-                GameObject obstacleClone = Instantiate(obstacle, obstacle.transform.position, obstacle.transform.rotation) as GameObject;
+                GameObject obstacleClone = Instantiate(obstacle, obstacle.transform.position, obstacle.transform.rotation);
                 obstacleClone.transform.parent = ObstaclesForLevel.transform;
                 ObstacleList.Add(obstacleClone);
             }

@@ -193,7 +193,7 @@ public partial class LevelsManager : MonoBehaviour
 
     public void setUpStartZone(int trackNo)
     {
-        StartZoneClone = Instantiate(startZonePrefab, levelsClass.levelsTracks[trackNo].StartZonePosition, Quaternion.identity) as GameObject;
+        StartZoneClone = Instantiate(startZonePrefab, levelsClass.levelsTracks[trackNo].StartZonePosition, Quaternion.identity);
     }
 
     /// <summary>
@@ -225,7 +225,7 @@ public partial class LevelsManager : MonoBehaviour
 
     public void GenerateLevel(int trackNo)
     {
-        currentLevel = Instantiate(levelsClass.levelsTracks[trackNo].LevelPrefab, Vector3.zero, Quaternion.identity) as GameObject;
+        currentLevel = Instantiate(levelsClass.levelsTracks[trackNo].LevelPrefab, Vector3.zero, Quaternion.identity);
         // An empty parent under the level, so obstacles are grouped beneath it.
         ObstaclesForLevel = new GameObject();
         ObstaclesForLevel.name = "Obstacles";
