@@ -45,12 +45,12 @@ public class LevelHandler : MonoBehaviour {
         int levels;
         // Round ids 0 and 2 have 5 levels, id 1 has 7, and any other id has 3.
         // RoundScript.SetButtonAnimation uses the same split.
-        if (Globals.roundId==0 || Globals.roundId==2)
+        if (Globals.roundId==(int)ROUNDS.CUP_ROUND || Globals.roundId==(int)ROUNDS.TIME_TRIAL)
         {
             levels = 5;
             level_5_panel.SetActive(true);
         } 
-        else if (Globals.roundId==1)
+        else if (Globals.roundId==(int)ROUNDS.KNOCK_OUT)
         {
             levels = 7;
             level_7_panel.SetActive(true);
@@ -76,11 +76,11 @@ public class LevelHandler : MonoBehaviour {
                 int rank = DataStorage.GetUserRank((CITIES)DataStorage.GetCurrentTrack(), (ROUNDS)Globals.roundId, i);
                 if (rank == 7)
                 {
-                    if(Globals.roundId==0 || Globals.roundId == 2 )
+                    if(Globals.roundId==(int)ROUNDS.CUP_ROUND || Globals.roundId == (int)ROUNDS.TIME_TRIAL )
                     {
                         level_5_panel_animations[i].enabled = true;
                     }
-                    else if(Globals.roundId==1)
+                    else if(Globals.roundId==(int)ROUNDS.KNOCK_OUT)
                     {
                         level_7_panel_animations[i].enabled = true;
                     }

@@ -57,19 +57,19 @@ public class RoundScript : MonoBehaviour {
     void SetLatestUnlock()
     {
         SelectRoundBtn();
-        if (roundID==0)
+        if (roundID==(int)ROUNDS.CUP_ROUND)
         {
             UiManager.instance.LoadCupRound();
         }
-        else if (roundID==1)
+        else if (roundID==(int)ROUNDS.KNOCK_OUT)
         {
             UiManager.instance.LoadEleminationRound();
         }
-        else if (roundID==3)
+        else if (roundID==(int)ROUNDS.PINK_SLIP)
         {
             UiManager.instance.LoadPinkSlipRound();
         }
-        else if(roundID==2)
+        else if(roundID==(int)ROUNDS.TIME_TRIAL)
         {
             UiManager.instance.LoadTimeTravelRound();
         }
@@ -94,19 +94,19 @@ public class RoundScript : MonoBehaviour {
         // Siblings are cleared first so that only one selectedObj stays active.
         DeSelectRoundBtn();
         selectedObj.SetActive(true);
-        if (roundID == 0)
+        if (roundID == (int)ROUNDS.CUP_ROUND)
         {
             UiManager.instance.LoadCupRound();
         }
-        else if (roundID == 1)
+        else if (roundID == (int)ROUNDS.KNOCK_OUT)
         {
             UiManager.instance.LoadEleminationRound();
         }
-        else if (roundID == 3)
+        else if (roundID == (int)ROUNDS.PINK_SLIP)
         {
             UiManager.instance.LoadPinkSlipRound();
         }
-        else if(roundID==2)
+        else if(roundID==(int)ROUNDS.TIME_TRIAL)
         {
             UiManager.instance.LoadTimeTravelRound();
         }
@@ -115,11 +115,11 @@ public class RoundScript : MonoBehaviour {
 
     void SetButtonAnimation()
     {
-        if (roundID == 0 || roundID == 2)
+        if (roundID == (int)ROUNDS.CUP_ROUND || roundID == (int)ROUNDS.TIME_TRIAL)
         {
             LevelHandler.instance.SetLevelAnim(5);
         }
-        else if(roundID==1)
+        else if(roundID==(int)ROUNDS.KNOCK_OUT)
         {
             LevelHandler.instance.SetLevelAnim(7);
         }
@@ -163,14 +163,14 @@ public class RoundScript : MonoBehaviour {
                     UiManager.instance.ActivateItemUnlockPopup(true);
                     // Storing this round as the current selection makes the next OnEnable select
                     // it.
-                    DataStorage.SetCurrentRoundSelection(0);
+                    DataStorage.SetCurrentRoundSelection((int)ROUNDS.CUP_ROUND);
                     UiManager.instance.itemUnlockPopup.SetPopupDescription("Level Unlock", "New Levels of CUP round unlock. Level-1 & Level-2.");
                     break;
                 case ROUNDS.TIME_TRIAL:
                     DataStorage.UnlockSubLevel(true, city, round, 0);
                     DataStorage.UnlockSubLevel(true, city, round, 1);
                     UiManager.instance.ActivateItemUnlockPopup(true);
-                    DataStorage.SetCurrentRoundSelection(2);
+                    DataStorage.SetCurrentRoundSelection((int)ROUNDS.TIME_TRIAL);
                     UiManager.instance.itemUnlockPopup.SetPopupDescription("Level Unlock" , "New Levels of TIME TRIAL round unlock. Level-1 & Level-2.");
                     break;
                 case ROUNDS.KNOCK_OUT:
@@ -178,13 +178,13 @@ public class RoundScript : MonoBehaviour {
                     DataStorage.UnlockSubLevel(true, city, round, 1);
                     DataStorage.UnlockSubLevel(true, city, round, 2);
                     UiManager.instance.ActivateItemUnlockPopup(true);
-                    DataStorage.SetCurrentRoundSelection(1);
+                    DataStorage.SetCurrentRoundSelection((int)ROUNDS.KNOCK_OUT);
                     UiManager.instance.itemUnlockPopup.SetPopupDescription("Level Unlock", "New Levels of KNOCK OUT round unlock. Level-1, Level-2 & Level-3.");
                     break;
                 case ROUNDS.PINK_SLIP:
                     DataStorage.UnlockSubLevel(true, city, round, 0);
                     UiManager.instance.ActivateItemUnlockPopup(true);
-                    DataStorage.SetCurrentRoundSelection(3);
+                    DataStorage.SetCurrentRoundSelection((int)ROUNDS.PINK_SLIP);
                     UiManager.instance.itemUnlockPopup.SetPopupDescription("Level Unlock", "New Level of PINK SLIP round unlock. Level-1.");
                     break;
 

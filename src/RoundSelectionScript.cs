@@ -70,10 +70,10 @@ public class RoundSelectionScript : MonoBehaviour
 	/// Number of levels per round: 0 and 2 have 5, 1 has 7, any other has 3.
 	/// </summary>
 	int GetTotalSubLevels(int roundId){
-		if (roundId == 0 || roundId == 2) {
+		if (roundId == (int)ROUNDS.CUP_ROUND || roundId == (int)ROUNDS.TIME_TRIAL) {
 			return 5;
 		}
-		if(roundId == 1){
+		if(roundId == (int)ROUNDS.KNOCK_OUT){
 			return 7;
 		}
 		return 3;
@@ -100,7 +100,7 @@ public class RoundSelectionScript : MonoBehaviour
 				, EnumData.GetCIty (cityId)
 				, EnumData.GetRoundType (0));
 			ActivatePopup ("Round Unlock", "CUP ROUND of " + cityName + " is unlock");
-			DataStorage.SetCurrentRoundSelection (0);
+			DataStorage.SetCurrentRoundSelection ((int)ROUNDS.CUP_ROUND);
 
 		}
 	}
@@ -114,19 +114,19 @@ public class RoundSelectionScript : MonoBehaviour
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.KNOCK_OUT, 0)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.CUP_ROUND, 2);
 				ActivatePopup ("Level Unlock", "New Level of CUP ROUND is unlock.");
-				DataStorage.SetCurrentRoundSelection (0);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.CUP_ROUND);
 			}
 		} else if (!DataStorage.IsSubLevelUnclocked (currentCity, ROUNDS.CUP_ROUND, 3)) {
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.KNOCK_OUT, 1)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.CUP_ROUND, 3);
 				ActivatePopup ("Level Unlock", "New Level of CUP ROUND is unlock.");
-				DataStorage.SetCurrentRoundSelection (0);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.CUP_ROUND);
 			}
 		} else if (!DataStorage.IsSubLevelUnclocked (currentCity, ROUNDS.CUP_ROUND, 4)) {
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.PINK_SLIP, 0)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.CUP_ROUND, 4);
 				ActivatePopup ("Level Unlock", "New Level of CUP ROUND is unlock.");
-				DataStorage.SetCurrentRoundSelection (0);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.CUP_ROUND);
 			}
 		}
 	}
@@ -141,26 +141,26 @@ public class RoundSelectionScript : MonoBehaviour
 				//Unlock
 				DataStorage.UnlockRound (true, currentCity, ROUNDS.KNOCK_OUT);
 				ActivatePopup ("Round Unlock", "KNOCK OUT round of " + cityName + " is unlock");
-				DataStorage.SetCurrentRoundSelection (1);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.KNOCK_OUT);
 			}
 		} else if (!DataStorage.IsSubLevelUnclocked (currentCity, ROUNDS.KNOCK_OUT, 3)) {
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.CUP_ROUND, 2)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.KNOCK_OUT, 3);
 				ActivatePopup ("Level Unlock", "New Level of KNOCK OUT round is unlock.");
-				DataStorage.SetCurrentRoundSelection (1);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.KNOCK_OUT);
 			}
 		} else if (!DataStorage.IsSubLevelUnclocked (currentCity, ROUNDS.KNOCK_OUT, 4)) {
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.CUP_ROUND, 3)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.KNOCK_OUT, 4);
 				ActivatePopup ("Level Unlock", "New Level of KNOCK OUT round is unlock.");
-				DataStorage.SetCurrentRoundSelection (1);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.KNOCK_OUT);
 			}
 		} else if (!DataStorage.IsSubLevelUnclocked (currentCity, ROUNDS.KNOCK_OUT, 5)) {
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.CUP_ROUND, 4)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.KNOCK_OUT, 5);
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.KNOCK_OUT, 6);
 				ActivatePopup ("Level Unlock", "Two new Level of KNOCK OUT round are unlock.");
-				DataStorage.SetCurrentRoundSelection (1);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.KNOCK_OUT);
 			}
 		}
 	}
@@ -173,7 +173,7 @@ public class RoundSelectionScript : MonoBehaviour
 			// popup.
 			if (Is5LevelOfKnockoutRoundComplete ()) {
 				DataStorage.UnlockRound (true, currentCity, ROUNDS.TIME_TRIAL);
-				DataStorage.SetCurrentRoundSelection (2);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.TIME_TRIAL);
 			}
 		}
 
@@ -187,19 +187,19 @@ public class RoundSelectionScript : MonoBehaviour
 				//Unlock
 				DataStorage.UnlockRound (true, currentCity, ROUNDS.PINK_SLIP);
 				ActivatePopup ("Round Unlock", "PINK SLIP round of " + cityName + " is unlock");
-				DataStorage.SetCurrentRoundSelection (3);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.PINK_SLIP);
 			}
 		} else if (!DataStorage.IsSubLevelUnclocked (currentCity, ROUNDS.PINK_SLIP, 1)) {
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.TIME_TRIAL, 2)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.PINK_SLIP, 1);
 				ActivatePopup ("Level Unlock", "New Level of PINK SLIP round is unlock.");
-				DataStorage.SetCurrentRoundSelection (3);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.PINK_SLIP);
 			}
 		} else if (!DataStorage.IsSubLevelUnclocked (currentCity, ROUNDS.PINK_SLIP, 2)) {
 			if (DataStorage.IsLevelCompleted (currentCity, ROUNDS.TIME_TRIAL, 3)) {
 				DataStorage.UnlockSubLevel (true, currentCity, ROUNDS.PINK_SLIP, 2);
 				ActivatePopup ("Level Unlock", "New Level of PINK SLIP round is unlock.");
-				DataStorage.SetCurrentRoundSelection (3);
+				DataStorage.SetCurrentRoundSelection ((int)ROUNDS.PINK_SLIP);
 			}
 		}
 	}
