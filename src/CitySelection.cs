@@ -95,9 +95,9 @@ public class CitySelection : MonoBehaviour , IPointerClickHandler , IDragHandler
         SetLockStatus(false);
         // Also opens the city's first round (CUP_ROUND, id 0) so a newly unlocked city has
         // something playable. This is skipped if the round is already open.
-        if (!DataStorage.IsRoundUnlocked(EnumData.GetCIty(cityId),EnumData.GetRoundType(0)))
+        if (!DataStorage.IsRoundUnlocked(EnumData.GetCIty(cityId),ROUNDS.CUP_ROUND))
         {
-            DataStorage.UnlockRound(true, EnumData.GetCIty(cityId), EnumData.GetRoundType(0));
+            DataStorage.UnlockRound(true, EnumData.GetCIty(cityId), ROUNDS.CUP_ROUND);
         }
     }
 
@@ -116,7 +116,7 @@ public class CitySelection : MonoBehaviour , IPointerClickHandler , IDragHandler
         // Each completed level counts as 5 percent. For example, 12 Mumbai levels give 60, which
         // unlocks LA (city id 2). The IsCityUnlock check means the popup shows only once.
         int Mum = DataStorage.GetLevelsCompletedInCity(CITIES.MUMBAI) * 5;
-        if (!DataStorage.IsCityUnlock(EnumData.GetCIty(2)) && Mum >= 60)
+        if (!DataStorage.IsCityUnlock(CITIES.LA) && Mum >= 60)
         {
             DataStorage.UnlockCity(CITIES.LA);
             UiManager.instance.ActivateItemUnlockPopup(true);
@@ -124,7 +124,7 @@ public class CitySelection : MonoBehaviour , IPointerClickHandler , IDragHandler
         }
 
         int LA = DataStorage.GetLevelsCompletedInCity(CITIES.LA) * 5;
-        if (!DataStorage.IsCityUnlock(EnumData.GetCIty(3)) && LA >= 60)
+        if (!DataStorage.IsCityUnlock(CITIES.DUBAI) && LA >= 60)
         {
             DataStorage.UnlockCity(CITIES.DUBAI);
             UiManager.instance.ActivateItemUnlockPopup(true);

@@ -49,13 +49,13 @@ public class LevelController : MonoBehaviour {
         // 5 percent per level. For example, 12 Mumbai levels give 60 and unlock LA, and 12 LA
         // levels unlock Dubai.
         float mum = DataStorage.GetLevelsCompletedInCity(CITIES.MUMBAI)*5;
-        if (!DataStorage.IsCityUnlock(EnumData.GetCIty(2)) && mum >= 60)
+        if (!DataStorage.IsCityUnlock(CITIES.LA) && mum >= 60)
         {
             DataStorage.UnlockCity(CITIES.LA);
         }
 
         float LA = DataStorage.GetLevelsCompletedInCity(CITIES.LA)*5;
-        if (!DataStorage.IsCityUnlock(EnumData.GetCIty(3)) && LA >= 60)
+        if (!DataStorage.IsCityUnlock(CITIES.DUBAI) && LA >= 60)
         {
             DataStorage.UnlockCity(CITIES.DUBAI);
         }

@@ -95,10 +95,10 @@ public class RoundSelectionScript : MonoBehaviour
 		// unlocks.
 		if (DataStorage.IsCityUnlock (EnumData.GetCIty(cityId))
 		    && !DataStorage.IsRoundUnlocked (EnumData.GetCIty (cityId)
-			    , EnumData.GetRoundType (0))) {
+			    , ROUNDS.CUP_ROUND)) {
 			DataStorage.UnlockRound (true
 				, EnumData.GetCIty (cityId)
-				, EnumData.GetRoundType (0));
+				, ROUNDS.CUP_ROUND);
 			ActivatePopup ("Round Unlock", "CUP ROUND of " + cityName + " is unlock");
 			DataStorage.SetCurrentRoundSelection ((int)ROUNDS.CUP_ROUND);
 
