@@ -45,7 +45,7 @@ public static class DriverLevelData
     /// Points needed to finish the given level: 1000 for level 1, then 500 more per level. Never 0,
     /// since callers divide by it.
     /// </summary>
-    public static int intGetDriverLevelPoint(int level)
+    public static int GetDriverLevelPoint(int level)
     {
         return 1000 + 500 * Mathf.Max(0, level - 1);
     }

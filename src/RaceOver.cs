@@ -105,7 +105,7 @@ public class RaceOver : MonoBehaviour
 
 		currentProgress = DriverLevelData.GetDriverLevelProgress ();
 		int level = DriverLevelData.GetDriverLevel ();
-		totalProgress = DriverLevelData.intGetDriverLevelPoint (level);
+		totalProgress = DriverLevelData.GetDriverLevelPoint (level);
 	}
 
 	void DecreaseFame(){
@@ -118,7 +118,7 @@ public class RaceOver : MonoBehaviour
 			DriverLevelData.SetDriverLevelProgress ((int)currentProgress);
 			
 			int level = DriverLevelData.GetDriverLevel ();
-			totalProgress = DriverLevelData.intGetDriverLevelPoint (level);
+			totalProgress = DriverLevelData.GetDriverLevelPoint (level);
 
 			// On reaching the level's point total the countdown stops and progress resets to 0;
 			// HideLevelUpPanel restarts it.

@@ -222,7 +222,7 @@ public class RaceOverPanelScript : MonoBehaviour {
 
         currentProgress = DriverLevelData.GetDriverLevelProgress();
         int driverLevel = DriverLevelData.GetDriverLevel();
-        totalProgress = DriverLevelData.intGetDriverLevelPoint(driverLevel);
+        totalProgress = DriverLevelData.GetDriverLevelPoint(driverLevel);
         // Fill is current progress divided by the points needed for the current level; zero points
         // needed would give infinity or NaN.
         RaceOver.instance.filledDriverProgress.fillAmount = currentProgress / totalProgress;
