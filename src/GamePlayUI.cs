@@ -64,7 +64,6 @@ public class GamePlayUI : MonoBehaviour
             {
                 timerText.gameObject.SetActive(true);
             }
-            string a = string.Format("{0:0}:{1:00}.{2:000}", Globals.minutesTarget, Globals.secondsTarget, Globals.fractionTarget);
             timerText.text = "Best: " + Statistics.ConvertSecToTime(DataStorage.GetTimetrialSecands());
 
             // 600 seconds is ten minutes; at or above that, the best time is hidden.
