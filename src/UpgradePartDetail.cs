@@ -557,7 +557,7 @@ public class UpgradePartDetail : MonoBehaviour
 
                 // Fraction of the time elapsed; for example reqTime 300 with 120 left gives
                 // 180/300 = 0.6.
-                upgradeProcessBar.fillAmount = float.Parse((reqTime - _upgradeTime).ToString()) / float.Parse(reqTime.ToString());
+                upgradeProcessBar.fillAmount = (reqTime - _upgradeTime) / (float)reqTime;
             }
             else
             {
